@@ -1,0 +1,56 @@
+using UnityEngine;
+
+/// <summary>
+/// Attack state: damages the player over time and leaves when out of range or dead.
+/// </summary>
+public class MageAttackScript : StateMachineBehaviour
+{
+    public float reactionDistance;
+    public float attackDistance;
+    public float distanceToTarget;
+    public GameObject _player;
+    public float creepCurHP;
+
+    public bool isCanAttack;
+    public float creepDamage;
+
+    public NavMeshAgent _nav;
+    public GameObject go;
+    private float rotationSpeed = 3f;
+
+    private void OnStateEnter(Animator _animator)
+    {
+        _nav.Stop();
+        go.GetComponentInChildren<turnOnOffMagic>().isAttack = true;
+    }
+
+    private void OnStateUpdate(Animator _animator)
+    {
+        Debug.Log(creepCurHP);
+        _animator.GetComponentInParent<AnimatorMage>().playAttackSound();
+        // State 5 is entered when HP reaches zero, but a later SetInteger in this same update can
+        // replace it.
+        if (creepCurHP <= 0f)
+        {
+            _animator.SetInteger("state", 5);
+        }
+
+        if (distanceToTarget > attackDistance)
+        {
+            _animator.SetInteger("state", 1);
+        }
+        // The damage range is one unit wider than attackDistance, so a player just leaving range
+        // still takes a final hit.
+        if (Vector3.Distance(go.transform.position, _player.gameObject.transform.position) <= attackDistance + 1)
+        {
+            // Scaling by deltaTime makes creepDamage a per-second rate, e.g. 80 damage per second.
+            _player.GetComponent<PlayerStats>().curHealth -= creepDamage * Time.deltaTime;
+        }
+    }
+
+    private void OnStateExit()
+    {
+        go.GetComponentInChildren<turnOnOffMagic>().isAttack = false;
+        _nav.Resume();
+    }
+}

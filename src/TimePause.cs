@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Pauses by zeroing the time scale after a short delay, then restores the saved scale.
+/// </summary>
+public class TimePause : MonoBehaviour, IPausable
+{
+    private float timeScale;
+    public float pauseDelay = 0.3f;
+
+    public void OnUnPause()
+    {
+        Debug.Log("TestPause.OnUnPause");
+        Time.timeScale = timeScale;
+    }
+
+    public void OnPause()
+    {
+        Debug.Log("TestPause.OnPause");
+        timeScale = Time.timeScale;
+        // Invoke runs on scaled time, so the delay passes before time stops; unpausing within the
+        // delay leaves StopTime still pending.
+        Invoke("StopTime", pauseDelay);
+    }
+
+    void StopTime()
+    {
+        Time.timeScale = 0f;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TypeHolder : MonoBehaviour
+{
+  
+    public string nameObject;
+	public int Serial;
+
+}
