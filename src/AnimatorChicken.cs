@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AnimatorChicken : MonoBehaviour {
+
+	public float creepCurHP;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class altarScript : MonoBehaviour {
+
+	public int Crystals;
+}
