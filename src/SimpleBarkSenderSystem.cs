@@ -12,6 +12,8 @@ public class SimpleBarkSenderSystem : MonoBehaviour {
     public static String SENDER = "launch-reporter@mail.example";
     public static String DESTINATION = "developer@mail.example";
     public static String PASSWORD = "YOUR_SMTP_PASSWORD";
+    public static String SMTP_HOST = "smtp.mail.ru";
+    public static int SMTP_PORT = 587;
 
     // Use this for initialization
     void Start()
@@ -30,8 +32,8 @@ public class SimpleBarkSenderSystem : MonoBehaviour {
         email.To.Add(DESTINATION);
         email.Subject = subject;
         email.Body = body;
-        var smtpClient = new SmtpClient("smtp.mail.ru");
-        smtpClient.Port = 587;
+        var smtpClient = new SmtpClient(SMTP_HOST);
+        smtpClient.Port = SMTP_PORT;
         smtpClient.Credentials = new NetworkCredential(SENDER, PASSWORD);
         smtpClient.EnableSsl = true;
 

@@ -22,7 +22,6 @@ namespace UnityEngine
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         internal static readonly HashSet<string> buttonsDown = new HashSet<string>();
         static int assetDepth, suspend, pendingLevel = -1;
-        static bool inFrame;
 
         internal static bool BuildingAssets => assetDepth > 0;
         /// <summary>True once a script called Application.Quit.</summary>
@@ -47,7 +46,11 @@ namespace UnityEngine
             Time.timeSinceLevelLoad = 0;
             Application.loadedLevel = index;
             Application.loadedLevelName = name;
-            build();
+            // As a scene loads, every object gets its inspector values before any Awake.
+            suspend++;
+            try { build(); } finally { suspend--; }
+            foreach (var mb in all.OfType<MonoBehaviour>().ToList())
+                if (!mb.destroyed && mb.gameObject.activeInHierarchy) Awaken(mb);
             foreach (var mb in all.OfType<MonoBehaviour>().ToList()) Send(mb, "OnLevelWasLoaded", index, true);
         }
         public static void LoadScene(string name) => LoadScene(SceneIndex(name));
@@ -71,16 +74,10 @@ namespace UnityEngine
         /// <summary>Runs one frame of dt seconds.</summary>
         public static void Step(float dt = 0.02f)
         {
-            inFrame = true;
             Time.unscaledDeltaTime = dt; Time.unscaledTime += dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime; Time.timeSinceLevelLoad += Time.deltaTime; Time.frameCount++;
             Camera.current = Camera.main;
-            foreach (var mb in Live<MonoBehaviour>().Where(m => m.awoken && !m.started && m.isActiveAndEnabled))
-            {
-                mb.started = true;
-                if (Send(mb, "Start") is IEnumerator e) StartCoroutine(mb, e);
-            }
             if (Time.timeScale > 0) Phase("FixedUpdate");
             Physics.Triggers(touching);
             Phase("Update");
@@ -93,7 +90,6 @@ namespace UnityEngine
             Camera.current = null;
             foreach (var d in destroys.Where(d => d.at <= Time.time).ToList()) { destroys.Remove(d); DestroyNow(d.obj); }
             buttonsDown.Clear();
-            inFrame = false;
             if (pendingLevel >= 0) { int l = pendingLevel; pendingLevel = -1; LoadScene(l); }
         }
 
@@ -103,11 +99,29 @@ namespace UnityEngine
             for (float t = 0; t < seconds - 1e-4f && !QuitRequested; t += dt) Step(dt);
         }
 
+        /// <summary>Every object of the scene, active or not.</summary>
+        public static IEnumerable<GameObject> SceneObjects => Objects.ToList();
+
         internal static List<T> Live<T>() => all.OfType<T>().ToList();
         internal static IEnumerable<Component> LiveComponents(Type t) => all.Where(c => t.IsInstanceOfType(c) && c.gameObject.activeInHierarchy);
 
+        // Start comes before a behaviour's first FixedUpdate, Update or LateUpdate, also for one made
+        // by another's Start.
+        static void StartPending()
+        {
+            for (var pending = Pending(); pending.Count > 0; pending = Pending())
+                foreach (var mb in pending)
+                {
+                    mb.started = true;
+                    if (mb.isActiveAndEnabled && Send(mb, "Start") is IEnumerator e) StartCoroutine(mb, e);
+                }
+        }
+
+        static List<MonoBehaviour> Pending() => all.OfType<MonoBehaviour>().Where(m => m.awoken && !m.started && m.isActiveAndEnabled).ToList();
+
         static void Phase(string message)
         {
+            if (message != "OnGUI") StartPending();
             foreach (var mb in Live<MonoBehaviour>())
                 if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Send(mb, message);
         }
@@ -303,7 +317,7 @@ namespace UnityEngine
             if (position.HasValue) root.transform.position = position.Value;
             if (rotation.HasValue) root.transform.rotation = rotation.Value;
             suspend--;
-            if (!root.isAsset)
+            if (!root.isAsset && suspend == 0)
                 foreach (var g in made)
                     if (g.activeInHierarchy)
                         foreach (var mb in g.components.OfType<MonoBehaviour>().ToList()) Awaken(mb);
@@ -314,7 +328,7 @@ namespace UnityEngine
         {
             for (var t = src.GetType(); t != null && t != typeof(Object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
+                    if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
                         f.SetValue(dst, Remap(f.GetValue(src), map));
         }
 

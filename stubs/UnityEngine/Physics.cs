@@ -140,7 +140,7 @@ namespace UnityEngine
             var byId = new Dictionary<int, Component>();
             void Pair(Component a, Component b, bool trigger, Bounds ba, Bounds bb, bool flat, string suffix)
             {
-                if (!trigger || a.gameObject == (object)b.gameObject) return;
+                if (!trigger || a.transform.root == (object)b.transform.root) return;
                 bool overlap = flat ? ba.min.x <= bb.max.x && ba.max.x >= bb.min.x && ba.min.y <= bb.max.y && ba.max.y >= bb.min.y : ba.Intersects(bb);
                 if (!overlap) return;
                 var key = (a.GetInstanceID(), b.GetInstanceID());
