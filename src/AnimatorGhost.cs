@@ -160,7 +160,7 @@ public class AnimatorGhost : MonoBehaviour
 		// Refreshed before setState, which reads it.
 		distanceToTarget = Vector3.Distance(referencePlayer.transform.position, transform.position);
 		setState();
-		if (_animator.GetBool("Die") == true)
+		if (_animator.GetBool("Die") == false)
 		{
 			switchState();
 		}

@@ -17,6 +17,7 @@ public class PlaySheepSounds : MonoBehaviour {
 	}
 	
 	void Update () {
+	_currState = GetComponent<AINAVMESH>()._aiStat;
 	if(_currState == AINAVMESH.AIStat.attack & !_as.isPlaying)
 		{
 			_as.clip = sheepAttackSound;	

@@ -88,9 +88,6 @@ public class PlayerAttack : MonoBehaviour {
 		if (th.transform.GetComponent<AnimatorSheep>() != null) {
 			th.transform.GetComponent<AnimatorSheep>().creepCurHP-=creepDamage;
 		}
-		if (th.transform.GetComponent<AnimatorSheep>() != null) {
-			th.transform.GetComponent<AnimatorSheep>().creepCurHP-=creepDamage;
-		}
 		disDurabilityMultiplyer=1;
 		equipSystem.desDurability(disDurability*disDurabilityMultiplyer);
 	}

@@ -385,12 +385,10 @@ public class QuestSystem : MonoBehaviour
 					labyrintStaff = GameObject.FindGameObjectWithTag("LabyrintStaff");
 					
 				}
-				// After the keeper dialogue ends, the pointer is aimed at the staff here, and the
-				// line after this block sets it back to the keeper.
+				// After the keeper dialogue ends, the pointer is aimed at the staff.
 				pointer.target = labyrintStaff;
 				isChating = false;
 			}
-			pointer.target = labyrintKeeper;
 		}
 	}
 	
