@@ -28,3 +28,24 @@ public class ShopTests
         Assert.Equal(2, inventory.items.Find(i => i.name == "Meat").count);
     }
 }
+
+public class ShopSceneTests
+{
+    [Fact]
+    public void Shop_OpensLockingTheController_SellsCrystals_AndAllowsExactlyEnoughGold()
+    {
+        World.Game();
+        var shop = World.Get<ShopCoreBark>("SystemsCore");
+        var stats = World.Player.GetComponent<PlayerStats>();
+        var controller = World.Player.GetComponent<UnitySampleAssets.Characters.FirstPerson.ModifyFirstPersonController>();
+        shop.showHideShopPanel();
+        Assert.True(World.Find("ShopPanel").activeSelf && controller.isLock);
+        stats.goldValue = 8;
+        shop.tryBuy(14);
+        Assert.Equal((0, 1), (stats.goldValue, stats.crystalValue));
+        Assert.False(World.Find("ShopWarning").activeSelf);
+        Assert.Empty(World.Player.GetComponent<InventoryDB>().items);
+        shop.showHideShopPanel();
+        Assert.False(World.Find("ShopPanel").activeSelf || controller.isLock);
+    }
+}
