@@ -7,10 +7,12 @@ namespace CnControls
 {
     public static class CnInputManager
     {
-        static readonly Dictionary<string, VirtualAxis> axes = new Dictionary<string, VirtualAxis>();
-        public static void RegisterVirtualAxis(VirtualAxis axis) => axes[axis.Name] = axis;
-        public static void UnregisterVirtualAxis(VirtualAxis axis) { if (axes.TryGetValue(axis.Name, out var a) && a == axis) axes.Remove(axis.Name); }
-        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var a) ? a.Value : Input.GetAxis(axisName);
+        static readonly List<VirtualAxis> axes = new List<VirtualAxis>();
+        public static void RegisterVirtualAxis(VirtualAxis axis) => axes.Add(axis);
+        public static void UnregisterVirtualAxis(VirtualAxis axis) => axes.Remove(axis);
+        /// <summary>The value of a pressed control's axis of that name, else the engine's.</summary>
+        public static float GetAxis(string axisName) =>
+            axes.Find(a => a.Name == axisName && a.Value != 0)?.Value ?? Input.GetAxis(axisName);
         public static bool GetButtonDown(string buttonName) => Input.GetButtonDown(buttonName);
     }
 
