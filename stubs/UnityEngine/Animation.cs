@@ -117,7 +117,7 @@ namespace UnityEngine
     /// <summary>Walks its transform straight toward the destination at its speed unless stopped.</summary>
     public class NavMeshAgent : Behaviour
     {
-        public float speed = 3.5f, stoppingDistance, angularSpeed = 120f;
+        public float speed = 3.5f;
         public bool autoBraking = true;
         public bool isStopped;
         public bool hasPath { get; private set; }

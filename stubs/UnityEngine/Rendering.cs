@@ -136,13 +136,11 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public float intensity = 1f;
-        public Color color = Color.white;
     }
 
     public class Camera : Behaviour
     {
         public float farClipPlane = 1000f;
-        public float nearClipPlane = 0.3f;
         public float far { get => farClipPlane; set => farClipPlane = value; }
         /// <summary>The enabled camera tagged MainCamera.</summary>
         public static Camera main => Host.Live<Camera>().FirstOrDefault(c => c.isActiveAndEnabled && c.CompareTag("MainCamera"));
@@ -181,11 +179,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool mute, loop;
-        public float volume = 1f;
+        public bool mute;
         float startedAt = float.NegativeInfinity;
         public void Play() => startedAt = Time.unscaledTime;
         public void Stop() => startedAt = float.NegativeInfinity;
-        public bool isPlaying => clip != null && (loop ? startedAt > float.NegativeInfinity : Time.unscaledTime - startedAt < clip.length);
+        public bool isPlaying => clip != null && Time.unscaledTime - startedAt < clip.length;
     }
 }
