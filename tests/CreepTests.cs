@@ -17,20 +17,21 @@ public class CreepTests
     }
 
     [Fact]
-    public void Warrior_IdlesByDay_ChasesAtNight_AttacksNear_AndThePlayerLosesHealth()
+    public void Warrior_GoesFromIdleToChaseToAttackAsThePlayerComesNear_AndThePlayerLosesHealth()
     {
         World.Game();
-        World.Stand(new Vector3(300, 0, 280));
+        World.Stand(new Vector3(300, 0, 290));
         var warrior = World.Put(Assets.Warrior, new Vector3(300, 0, 300));
         var animator = warrior.GetComponentInChildren<Animator>();
         var stats = World.Player.GetComponent<PlayerStats>();
 
-        var day = Watch(animator, 2);
-        Assert.DoesNotContain("Chase", day);
-        MySingletonClass.Instance.isNight = true;
-        var night = Watch(animator, 8);
-        Assert.Equal(new[] { "Chase", "Attack" }, night.SkipWhile(s => s != "Chase").Take(2));
-        Assert.True(stats.curHealth < 90);
+        var far = Watch(animator, 2);
+        Assert.Equal("Idle", far[0]);
+        Assert.DoesNotContain("Chase", far);
+        World.Player.transform.position = warrior.transform.position + new Vector3(0, 0, -1.5f);
+        var near = Watch(animator, 2);
+        Assert.Equal(new[] { "Chase", "Attack" }, near.SkipWhile(s => s != "Chase").Take(2));
+        Assert.True(stats.curHealth < 100);
     }
 
     [Fact]

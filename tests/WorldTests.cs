@@ -65,9 +65,10 @@ public class WorldTests
         World.Game();
         var core = World.Find("SystemsCore");
         core.GetComponent<SaveController>().saveRate = 2;
+        core.GetComponent<SaveController>().timer = 0;
         World.Run(1.5f);
         Assert.False(PlayerPrefs.HasKey("PosX"));
-        World.Run(61);
+        World.Run(1);
         Assert.True(PlayerPrefs.HasKey("PosX"));
         foreach (var f in Directory.GetFiles(Application.persistentDataPath, "*.neo")) File.Delete(f);
         var count = core.GetComponent<SaveAndLoad>().objects.Count;

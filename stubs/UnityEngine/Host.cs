@@ -156,7 +156,7 @@ namespace UnityEngine
                 if (go.isAsset || was == now) continue;
                 foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
                 {
-                    if (now) { if (!mb.awoken) Awaken(mb); else if (mb.enabled) Send(mb, "OnEnable"); }
+                    if (now) { if (!mb.awoken) { if (suspend == 0) Awaken(mb); } else if (mb.enabled) Send(mb, "OnEnable"); }
                     else if (mb.awoken)
                     {
                         if (mb.enabled) Send(mb, "OnDisable");
@@ -297,6 +297,7 @@ namespace UnityEngine
             GameObject CloneObject(GameObject src, Transform into)
             {
                 var g = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+                g.SetActiveRaw(src.activeSelf);
                 made.Add(g);
                 map[src] = g;
                 foreach (var c in src.components)
@@ -311,7 +312,6 @@ namespace UnityEngine
             }
             var root = CloneObject(srcRoot, null);
             foreach (var (s, d) in pairs) CopyFields(s, d, map);
-            foreach (var g in made) g.SetActiveRaw(((GameObject)map.First(kv => kv.Value == (object)g).Key).activeSelf);
             root.name = srcRoot.name + "(Clone)";
             if (parent != null) root.transform.SetParent(parent, false);
             if (position.HasValue) root.transform.position = position.Value;
