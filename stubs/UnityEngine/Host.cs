@@ -160,7 +160,7 @@ namespace UnityEngine
                     else if (mb.awoken)
                     {
                         if (mb.enabled) Send(mb, "OnDisable");
-                        StopCoroutines(mb, null);
+                        StopCoroutines(mb);
                     }
                 }
             }
@@ -189,12 +189,10 @@ namespace UnityEngine
             catch (ArgumentException e) { Debug.LogException(e); return null; }
         }
 
-        internal static object Call(MonoBehaviour mb, string name) => Send(mb, name);
-
         // ---- coroutines and Invoke, on scaled time
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { owner = owner, methodName = name };
+            var co = new Coroutine { owner = owner };
             if (routine == null) return co;
             co.stack.Push(routine);
             coroutines.Add(co);
@@ -202,9 +200,9 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, string name)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (var co in coroutines) if (co.owner == (object)owner && (name == null || co.methodName == name)) co.done = true;
+            foreach (var co in coroutines) if (co.owner == (object)owner) co.done = true;
         }
 
         static void Advance(Coroutine co)
@@ -279,7 +277,7 @@ namespace UnityEngine
             {
                 if (active && mb.enabled) Send(mb, "OnDisable");
                 Send(mb, "OnDestroy");
-                StopCoroutines(mb, null);
+                StopCoroutines(mb);
             }
             c.destroyed = true;
             all.Remove(c);

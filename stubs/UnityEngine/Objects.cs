@@ -13,7 +13,7 @@ namespace UnityEngine
         static int nextId;
         readonly int id = ++nextId;
         internal bool destroyed;
-        [SerializeField] string m_Name = "";
+        string m_Name = "";
         public virtual string name { get => m_Name; set => m_Name = value; }
         public int GetInstanceID() => id;
 
@@ -52,7 +52,7 @@ namespace UnityEngine
         public int layer;
         public Transform transform { get; internal set; }
 
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             isAsset = Host.BuildingAssets;
@@ -60,7 +60,6 @@ namespace UnityEngine
             transform.gameObject = this;
             this.components.Add(transform);
             Host.Register(this);
-            foreach (var t in components) AddComponent(t);
         }
 
         public GameObject gameObject => this;
@@ -180,9 +179,8 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) => Host.StartCoroutine(this, (IEnumerator)Host.Call(this, methodName));
+        public Coroutine StartCoroutine(string methodName) => Host.StartCoroutine(this, (IEnumerator)Host.Send(this, methodName));
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(string methodName) => Host.StopCoroutines(this, methodName);
         public void Invoke(string methodName, float time) => Host.Invoke(this, methodName, time);
         public void CancelInvoke() => Host.CancelInvoke(this);
     }
@@ -301,6 +299,5 @@ namespace UnityEngine
         internal float resumeAt;
         internal Coroutine waitFor;
         internal int steppedFrame;
-        internal string methodName;
     }
 }
