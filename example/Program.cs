@@ -17,7 +17,7 @@ public static class Program
         SimpleBarkSenderSystem.SMTP_HOST = "localhost";
         if (int.TryParse(Environment.GetEnvironmentVariable("SMTP_PORT"), out var port)) SimpleBarkSenderSystem.SMTP_PORT = port;
         Start(args.Contains("Samples") ? "Samples" : "Game");
-        Console.WriteLine("> ready: wait SECONDS | call OBJECT METHOD [ARG] | get OBJECT MEMBER | set OBJECT MEMBER VALUE | move OBJECT X Y Z | axis NAME VALUE | button NAME");
+        Console.WriteLine("> ready: wait SECONDS | call OBJECT METHOD [ARG...] | get OBJECT MEMBER | set OBJECT MEMBER VALUE | move OBJECT X Y Z | axis NAME VALUE | button NAME");
         string line;
         while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
         {
@@ -48,8 +48,9 @@ public static class Program
                 return $"time {Time.time:F1}" + (p == null ? "" : $", player at {p.transform.position}") +
                     (s == null ? "" : $", health {s.curHealth:F1}, food {s.curEat:F1}, warmth {s.curWarmLevel:F1}, gold {s.goldValue}, crystals {s.crystalValue}");
             case "call":
-                var (target, method) = Member(Find(c[1]), c[2], (t, n) => t.GetMethods().FirstOrDefault(m => m.Name == n && m.GetParameters().Length == (c.Length > 3 ? 1 : 0)));
-                var result = ((MethodInfo)method).Invoke(target, c.Length > 3 ? new[] { Convert(c[3], ((MethodInfo)method).GetParameters()[0].ParameterType) } : null);
+                var (target, method) = Member(Find(c[1]), c[2], (t, n) => t.GetMethods().FirstOrDefault(m => m.Name == n && m.GetParameters().Length == c.Length - 3));
+                var parameters = ((MethodInfo)method).GetParameters();
+                var result = ((MethodInfo)method).Invoke(target, c.Skip(3).Select((a, i) => Convert(a, parameters[i].ParameterType)).ToArray());
                 return c[1] + "." + c[2] + (result == null ? " done" : " = " + Show(result));
             case "get":
                 var (owner, member) = Member(Find(c[1]), c[2], (t, n) => (MemberInfo)t.GetField(n) ?? t.GetProperty(n));
@@ -103,7 +104,10 @@ public static class Program
 
     static object Convert(string s, Type t)
     {
-        if (t == typeof(Vector3)) { var v = s.Split(',', ' ').Where(x => x.Length > 0).Select(Float).ToArray(); return new Vector3(v[0], v[1], v[2]); }
+        var v = s.Split(',', ' ').Where(x => x.Length > 0).ToArray();
+        if (t == typeof(Vector3)) return new Vector3(Float(v[0]), Float(v[1]), Float(v[2]));
+        if (t == typeof(Vector2)) return new Vector2(Float(v[0]), Float(v[1]));
+        if (s == "null" && !t.IsValueType) return null;
         if (t.IsEnum) return Enum.Parse(t, s);
         if (typeof(UnityEngine.Object).IsAssignableFrom(t))
         {
