@@ -85,7 +85,8 @@ namespace UnityEngine
             foreach (var a in Live<Animator>()) if (a.isActiveAndEnabled) a.Tick();
             RunCoroutines();
             Phase("LateUpdate");
-            foreach (var r in Live<Renderer>()) r.CheckVisibility();
+            var main = Camera.main;
+            foreach (var r in Live<Renderer>()) r.CheckVisibility(main);
             Phase("OnGUI");
             Camera.current = null;
             foreach (var d in destroys.Where(d => d.at <= Time.time).ToList()) { destroys.Remove(d); DestroyNow(d.obj); }

@@ -106,9 +106,8 @@ namespace UnityEngine
             }
         }
 
-        internal void CheckVisibility()
+        internal void CheckVisibility(Camera cam)
         {
-            var cam = Camera.main;
             bool now = false;
             if (cam != null && enabled && gameObject.activeInHierarchy)
             {
