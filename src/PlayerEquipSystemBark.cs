@@ -67,6 +67,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
                 // a second time.
                 isLoadFromSaveWeapon = true;
                 equipWeapon(PlayerPrefs.GetInt("EquipedWeapon"));
+                isLoadFromSaveWeapon = false;
             }else{
                 Debug.Log("From PlayerStats Сохранение экипированного оружия не найдено");
                 isLoadFromSaveWeapon = false;
@@ -75,6 +76,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
             if(PlayerPrefs.HasKey("EquipedTorch")){
                 isLoadFromSaveTorch = true;
                 equipTorch();
+                isLoadFromSaveTorch = false;
             }else{
                 isLoadFromSaveTorch = false;
                 Debug.Log("From PlayerStats Сохранение экипированного факела не найдено");
@@ -89,18 +91,18 @@ public class PlayerEquipSystemBark : MonoBehaviour
     }
 
     /// <summary>
-    /// Writes keys only for items held now and never removes keys here. Unity's bool test is false
-    /// once an object is destroyed, so a removed weapon writes no key.
+    /// Writes keys for items held now and deletes them for what is not held. Unity's bool test is
+    /// false once an object is destroyed, so a removed weapon deletes its key.
     /// </summary>
     public void saveEquipedObjects(){
         if(weaponEquiped){
             PlayerPrefs.SetInt("EquipedWeapon",equipedWeaponId);
-        }
+        }else PlayerPrefs.DeleteKey("EquipedWeapon");
 
         if(torchEquiped){
             // Only the fact that a torch is held is stored, not its remaining durability.
             PlayerPrefs.SetInt("EquipedTorch",1);
-        }
+        }else PlayerPrefs.DeleteKey("EquipedTorch");
     }
 
 

@@ -11,6 +11,7 @@ public class TimePause : MonoBehaviour, IPausable
     public void OnUnPause()
     {
         Debug.Log("TestPause.OnUnPause");
+        CancelInvoke("StopTime");
         Time.timeScale = timeScale;
     }
 
@@ -18,8 +19,7 @@ public class TimePause : MonoBehaviour, IPausable
     {
         Debug.Log("TestPause.OnPause");
         timeScale = Time.timeScale;
-        // Invoke runs on scaled time, so the delay passes before time stops; unpausing within the
-        // delay leaves StopTime still pending.
+        // Invoke runs on scaled time, so the delay passes before time stops.
         Invoke("StopTime", pauseDelay);
     }
 

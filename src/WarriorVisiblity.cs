@@ -53,7 +53,6 @@ public class WarriorVisiblity : MonoBehaviour
 
     void OnTriggerExit(Collider _collider)
     {
-        isVisible = true;
         if (_collider.tag == "Player")
         {
             isPlayerNear = false;
@@ -62,6 +61,7 @@ public class WarriorVisiblity : MonoBehaviour
 
 
     void OnBecameVisible() {
+        isVisible = true;
         _navAgent.enabled = true;
             animW.enabled = true;
             child.SetActive(true);

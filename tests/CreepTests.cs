@@ -101,14 +101,18 @@ public class CreepTests
         var ahead = World.Put(Assets.Warrior, new Vector3(300, 0, 320));
         var behind = World.Put(Assets.Mage, new Vector3(300, 0, 270));
         var sheep = World.Put(Assets.Sheep, new Vector3(310, 0, 270));
+        var left = World.Put(Assets.Warrior, new Vector3(290, 0, 270));
         World.Run(0.5f);
         Assert.True(ahead.GetComponent<AnimatorWarrior>().enabled);
         Assert.False(behind.GetComponent<AnimatorMage>().enabled);
         Assert.False(behind.GetComponent<NavMeshAgent>().enabled);
         Assert.False(sheep.transform.GetChild(0).gameObject.activeSelf);
+        World.Stand(new Vector3(300, 0, 360));
+        World.Run(0.5f);
         MySingletonClass.Instance.isNight = true;
         World.Run(0.5f);
         Assert.True(behind.GetComponent<AnimatorMage>().enabled);
+        Assert.True(left.GetComponent<AnimatorWarrior>().enabled);
         Assert.False(sheep.GetComponent<AnimatorSheep>().enabled);
     }
 

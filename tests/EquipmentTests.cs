@@ -86,7 +86,7 @@ public class EquipmentTests
     }
 
     [Fact]
-    public void Restart_RestoresTheEquippedWeaponAndTorch_NotTakingThemFromTheInventory()
+    public void Restart_RestoresTheEquippedWeaponAndTorch_ThenEquipsFromTheInventoryAgain_AndForgetsWhatWasTakenOff()
     {
         World.Game();
         Inventory.addItem(new ContentOfInventory { id = 1, name = "Axe", count = 1 });
@@ -100,5 +100,17 @@ public class EquipmentTests
         Assert.Equal(300, Equip.weaponEquiped.GetComponent<DB_Item>().durability);
         Assert.NotNull(Equip.torchEquiped);
         Assert.Equal(14, Attack.treeDamage);
+        Equip.unEquipWeapon();
+        Equip.unEquipTorch();
+        Choose("Axe");
+        Choose("Torch");
+        Assert.Empty(Inventory.items);
+        Equip.unEquipTorch();
+        World.Run(0.1f);
+        World.Get<SaveController>("SystemsCore").SaveAll();
+        World.Game(keepData: true);
+        World.Run(0.1f);
+        Assert.NotNull(Equip.weaponEquiped);
+        Assert.True(Equip.torchEquiped == null);
     }
 }

@@ -29,6 +29,18 @@ public class SamplesTests
     }
 
     [Fact]
+    public void FourWay_UpMovesAlongTheViewOfTheTurnedCamera()
+    {
+        World.Samples();
+        var four = World.Find("FourWay").transform;
+        var start = four.position;
+        World.Find("Main Camera").transform.eulerAngles = new Vector3(0, 90, 0);
+        World.Get<Dpad>("Dpad").OnPointerDown(new PointerEventData(null) { position = new Vector2(100, 200), pointerId = 1 });
+        World.Run(1);
+        Assert.True(Vector3.Distance(start + Vector3.right, four.position) < 0.05f);
+    }
+
+    [Fact]
     public void Platformer_RunsAndJumps_AndTheRestarterReloadsTheScene()
     {
         World.Samples();

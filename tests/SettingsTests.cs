@@ -73,6 +73,11 @@ public class SettingsTests
         Assert.Equal(0, Time.timeScale);
         timePause.OnUnPause();
         Assert.Equal(1, Time.timeScale);
+        timePause.OnPause();
+        World.Run(0.1f);
+        timePause.OnUnPause();
+        World.Run(0.5f);
+        Assert.Equal(1, Time.timeScale);
         World.Get<QuitBark>("AppControl").quitApp();
         Assert.True(Host.QuitRequested);
         World.Game();

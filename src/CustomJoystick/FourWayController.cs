@@ -43,7 +43,7 @@ namespace CustomJoystick
 	            }
 	        }
 	        
-	        var worldspaceJoystick = _mainCameraTransform.InverseTransformDirection(bestMatchingVector);
+	        var worldspaceJoystick = _mainCameraTransform.TransformDirection(bestMatchingVector);
 	        worldspaceJoystick.y = 0;
 	        // Renormalized after flattening so speed stays one unit per second.
 	        worldspaceJoystick.Normalize();

@@ -249,7 +249,7 @@ namespace UnityEngine
         }
 
         internal static void Invoke(MonoBehaviour mb, string name, float delay) => invokes.Add((mb, name, Time.time + delay));
-        internal static void CancelInvoke(MonoBehaviour mb) => invokes.RemoveAll(i => i.mb == (object)mb);
+        internal static void CancelInvoke(MonoBehaviour mb, string name = null) => invokes.RemoveAll(i => i.mb == (object)mb && (name == null || i.name == name));
 
         // ---- destruction
         internal static void ScheduleDestroy(Object obj, float delay) => destroys.Add((obj, delay <= 0 ? float.NegativeInfinity : Time.time + delay));

@@ -183,6 +183,7 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void Invoke(string methodName, float time) => Host.Invoke(this, methodName, time);
         public void CancelInvoke() => Host.CancelInvoke(this);
+        public void CancelInvoke(string methodName) => Host.CancelInvoke(this, methodName);
     }
 
     public class ScriptableObject : Object
