@@ -53,9 +53,9 @@ public static class Build
         return b;
     }
 
-    public static Slider Slider(string name, GameObject parent, float min, float max, Action<float> onChange)
+    public static Slider Slider(string name, GameObject parent, float min, float max, Action<float> onChange, float value = 0)
     {
-        var s = Obj(name, parent).Add<Slider>(x => { x.minValue = min; x.maxValue = max; x.wholeNumbers = true; });
+        var s = Obj(name, parent).Add<Slider>(x => { x.minValue = min; x.maxValue = max; x.wholeNumbers = true; x.value = value; });
         s.onValueChanged.AddListener(v => onChange(v));
         return s;
     }

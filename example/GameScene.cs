@@ -103,8 +103,8 @@ public static class GameScene
         var settings = core.AddComponent<SettingCoreBark>();
         settings.Sky = sky; settings.groundController = ground; settings.mainCamera = camera.GetComponent<Camera>();
         settings.musicAS = new[] { music }; settings.soundAS = new[] { effects };
-        settings.musicSlider = Slider("MusicSlider", pauseMenu, 0, 1, v => settings.onMusicStateChanged());
-        settings.soundSlider = Slider("SoundSlider", pauseMenu, 0, 1, v => settings.onSoundStateChanged());
+        settings.musicSlider = Slider("MusicSlider", pauseMenu, 0, 1, v => settings.onMusicStateChanged(), 1);
+        settings.soundSlider = Slider("SoundSlider", pauseMenu, 0, 1, v => settings.onSoundStateChanged(), 1);
         settings.graphicsSlider = Slider("GraphicsSlider", pauseMenu, 1, 3, v => settings.onGraphicsStateChanged());
         settings.sensSlider = Slider("SensSlider", pauseMenu, 0, 1, v => settings.onSensChanged());
         settings.sensSlider.wholeNumbers = false;

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 /// <summary>
 /// The host's part: registers the placeholder assets and the scenes, loads the game scene (level 1,
@@ -53,7 +54,7 @@ public static class Program
                 var result = ((MethodInfo)method).Invoke(target, c.Skip(3).Select((a, i) => Convert(a, parameters[i].ParameterType)).ToArray());
                 return c[1] + "." + c[2] + (result == null ? " done" : " = " + Show(result));
             case "get":
-                var (owner, member) = Member(Find(c[1]), c[2], (t, n) => (MemberInfo)t.GetField(n) ?? t.GetProperty(n));
+                var (owner, member) = Member(Find(c[1]), c[2], (t, n) => (MemberInfo)t.GetField(n, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance) ?? t.GetProperty(n));
                 return c[1] + "." + c[2] + " = " + Show(member is FieldInfo f ? f.GetValue(owner) : ((PropertyInfo)member).GetValue(owner));
             case "set":
                 var (obj, m2) = Member(Find(c[1]), c[2], (t, n) => (MemberInfo)t.GetField(n) ?? t.GetProperty(n));
@@ -107,6 +108,7 @@ public static class Program
         var v = s.Split(',', ' ').Where(x => x.Length > 0).ToArray();
         if (t == typeof(Vector3)) return new Vector3(Float(v[0]), Float(v[1]), Float(v[2]));
         if (t == typeof(Vector2)) return new Vector2(Float(v[0]), Float(v[1]));
+        if (t == typeof(PointerEventData)) return new PointerEventData(null) { position = new Vector2(Float(v[0]), Float(v[1])), pointerId = int.Parse(v[2]) };
         if (s == "null" && !t.IsValueType) return null;
         if (t.IsEnum) return Enum.Parse(t, s);
         if (typeof(UnityEngine.Object).IsAssignableFrom(t))

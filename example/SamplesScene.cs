@@ -26,8 +26,20 @@ public static class SamplesScene
         var player = Obj("Player", null, new Vector3(0, 0, 0), "Player");
         player.Box(new Vector3(1, 2, 1));
         var camera = Obj("Main Camera", null, new Vector3(0, 10, -10), "MainCamera");
+        camera.transform.eulerAngles = new Vector3(30, 0, 0);
         camera.AddComponent<Camera>();
+        Obj("Ground", null, new Vector3(0, -1, 0)).Box(new Vector3(200, 1, 200));
         Obj("DayNightController").AddComponent<DayNightController>();
+
+        // the day cycle, short: night from 3 s to 13 s of each 20 s day
+        var sky = Obj("Sky", null, Vector3.zero).Model(Vector3.one * 100);
+        var dayCycle = Obj("DayCycle");
+        dayCycle.AddComponent<DayCounterScript>();
+        dayCycle.Add<SunController>(d =>
+        {
+            d.dayLong = 20; d.sunAxis = Obj("SunAxis"); d.moonAxis = Obj("MoonAxis"); d.player = player; d.skySphere = sky;
+            d.sun = Obj("Sun", d.sunAxis).AddComponent<Light>(); d.material = sky.GetComponent<Renderer>().sharedMaterial;
+        });
 
         // the older AI: a sheep on legacy animation, with its sounds
         var sheep = Obj("OldSheep", null, new Vector3(20, 0, 0));
@@ -86,7 +98,7 @@ public static class SamplesScene
         };
         Obj("InputHelper", canvas).AddComponent<BaseInputHelper>();
         Obj("FourWay", null, new Vector3(-10, 0, -10)).AddComponent<FourWayController>();
-        var third = Obj("ThirdPerson", null, new Vector3(10, 0, -10));
+        var third = Obj("ThirdPerson", null, new Vector3(10, 1, -10));
         third.AddComponent<ThidPersonExampleController>();
         Obj("CameraOrigin", null, new Vector3(0, 0, 0)).gameObject.AddComponent<RotateCamera>().OriginTransform = camera.transform;
         var platformer = Obj("Platformer", null, new Vector3(0, 50, 0), "Player");
@@ -97,5 +109,6 @@ public static class SamplesScene
         Obj("RigCamera", Obj("Pivot", rig), new Vector3(0, 0, -3)).AddComponent<Camera>();
         rig.AddComponent<CameraRig>();
         Obj("Rain").AddComponent<TestControlRainScript>();
+        Obj("RainAI").Add<RAIN.Core.AIRig>(r => r.actionName = nameof(RainCustomAction));
     }
 }

@@ -10,20 +10,18 @@ public class SamplesTests
     public void Dpad_DrivesTheAxesThatTheControllersRead_AndTheRigFindsItsPivot()
     {
         World.Samples();
-        var dpad = World.Get<Dpad>("Dpad");
         var four = World.Find("FourWay").transform;
         var third = World.Find("ThirdPerson").transform;
         var start = four.position;
-        dpad.OnPointerDown(new PointerEventData(null) { position = new Vector2(200, 100), pointerId = 3 });
+        Program.Command("call Dpad OnPointerDown 200,100,3".Split(' '));
         Assert.Equal(1, CnInputManager.GetAxis("Horizontal"));
         World.Run(1);
         Assert.True(four.position.x > start.x + 0.9f);
-        Assert.True(third.position.y < -9);
         Assert.True(third.forward.x > 0.5f);
         Assert.True(World.Find("Main Camera").transform.eulerAngles.y > 10);
-        dpad.OnPointerUp(new PointerEventData(null) { pointerId = 4 });
+        Program.Command("call Dpad OnPointerUp 200,100,4".Split(' '));
         Assert.Equal(1, CnInputManager.GetAxis("Horizontal"));
-        dpad.OnPointerUp(new PointerEventData(null) { pointerId = 3 });
+        Program.Command("call Dpad OnPointerUp 200,100,3".Split(' '));
         Assert.Equal(0, CnInputManager.GetAxis("Horizontal"));
         Assert.Equal(World.Find("Pivot").transform, World.Get<CameraRig>("CameraRig").Pivot);
     }
@@ -38,6 +36,17 @@ public class SamplesTests
         World.Get<Dpad>("Dpad").OnPointerDown(new PointerEventData(null) { position = new Vector2(100, 200), pointerId = 1 });
         World.Run(1);
         Assert.True(Vector3.Distance(start + Vector3.right, four.position) < 0.05f);
+    }
+
+    [Fact]
+    public void ThirdPerson_WalksForwardOnTheGround()
+    {
+        World.Samples();
+        var third = World.Find("ThirdPerson").transform;
+        World.Get<Dpad>("Dpad").OnPointerDown(new PointerEventData(null) { position = new Vector2(100, 200), pointerId = 1 });
+        World.Run(2);
+        Assert.InRange(third.position.z, -8.1f, -7.9f);
+        Assert.Equal(1, third.position.y, 3);
     }
 
     [Fact]
@@ -74,16 +83,15 @@ public class SamplesTests
     }
 
     [Fact]
-    public void OlderSheep_HuntsFromAfarAtNight()
+    public void OlderSheep_HuntsFromAfarWhenTheDayCycleBringsNight()
     {
         World.Samples();
         World.Player.transform.position = new Vector3(100, 0, 0);
         var sheep = World.Get<AINAVMESH>("OldSheep");
-        World.Run(0.1f);
+        World.Run(2.5f);
         Assert.NotEqual(AINAVMESH.AIStat.walkPlayer, sheep._aiStat);
-        MySingletonClass.Instance.isNight = true;
+        World.Run(1);
         Assert.True(World.Get<DayNightController>("DayNightController").isNight);
-        World.Run(0.1f);
         Assert.Equal(AINAVMESH.AIStat.walkPlayer, sheep._aiStat);
     }
 
@@ -122,10 +130,11 @@ public class SamplesTests
     }
 
     [Fact]
-    public void Rain_AnAiRunsTheCustomActionToSuccess()
+    public void Rain_TheScenesAiRunsTheCustomActionToSuccess()
     {
         World.Samples();
-        Assert.Equal(RAIN.Action.RAINAction.ActionResult.SUCCESS, new RAIN.Core.AI().Run(new RainCustomAction()));
+        World.Run(0.1f);
+        Assert.Equal(RAIN.Action.RAINAction.ActionResult.SUCCESS, World.Get<RAIN.Core.AIRig>("RainAI").result);
         Assert.True(World.Get<TestControlRainScript>("Rain").enabled);
     }
 }

@@ -20,7 +20,7 @@ public class SettingsTests
         World.Game(keepData: true);
         World.Run(0.1f);
         Assert.Equal(0, World.Get<Slider>("MusicSlider").value);
-        Assert.True(World.Get<AudioSource>("SystemsCore").mute);
+        Assert.True(World.Get<AudioSource>("SystemsCore").mute && World.Get<AudioSource>("Effects").mute);
     }
 
     [Fact]

@@ -13,14 +13,12 @@ using SmtpServer.Storage;
 
 public static class SmtpStandIn
 {
-    const string Subject = "CN=localhost, O=SMTP stand-in";
-
     /// <summary>Starts listening on 127.0.0.1:port; onMail gets each mail's subject and body.</summary>
     public static SmtpServer.SmtpServer Start(int port, Action<string, string> onMail, CancellationToken token)
     {
         var options = new SmtpServerOptionsBuilder()
             .ServerName("localhost")
-            .Endpoint(b => b.Endpoint(new IPEndPoint(IPAddress.Loopback, port)).IsSecure(false).Certificate(TrustedCertificate()).AllowUnsecureAuthentication(false))
+            .Endpoint(b => b.Endpoint(new IPEndPoint(IPAddress.Loopback, port)).IsSecure(false).Certificate(TrustedCertificate(token)).AllowUnsecureAuthentication(false))
             .Build();
         var services = new SmtpServer.ComponentModel.ServiceProvider();
         services.Add(new Store(onMail));
@@ -30,12 +28,13 @@ public static class SmtpStandIn
         return server;
     }
 
-    /// <summary>A new certificate for localhost, added to this user's trusted roots in place of
-    /// the one an earlier start made.</summary>
-    static X509Certificate2 TrustedCertificate()
+    /// <summary>A new certificate for localhost, added to this user's trusted roots until the
+    /// token stops this server. Its subject is its own (roots of one subject would hide each
+    /// other), so other servers' certificates stay and still check.</summary>
+    static X509Certificate2 TrustedCertificate(CancellationToken token)
     {
         using var rsa = RSA.Create(2048);
-        var request = new CertificateRequest(Subject, rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+        var request = new CertificateRequest("CN=localhost, O=SMTP stand-in, OU=" + Guid.NewGuid().ToString("N"), rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
         var names = new SubjectAlternativeNameBuilder();
         names.AddDnsName("localhost");
         names.AddIpAddress(IPAddress.Loopback);
@@ -43,10 +42,14 @@ public static class SmtpStandIn
         request.CertificateExtensions.Add(new X509EnhancedKeyUsageExtension(new OidCollection { new Oid("1.3.6.1.5.5.7.3.1") }, false));
         using var made = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddDays(30));
         var cert = X509CertificateLoader.LoadPkcs12(made.Export(X509ContentType.Pfx), null);
-        using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-        store.Open(OpenFlags.ReadWrite);
-        foreach (var old in store.Certificates.Find(X509FindType.FindBySubjectDistinguishedName, Subject, false)) store.Remove(old);
-        store.Add(X509CertificateLoader.LoadCertificate(cert.RawData));
+        void Roots(Action<X509Store> change)
+        {
+            using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            change(store);
+        }
+        Roots(store => store.Add(X509CertificateLoader.LoadCertificate(cert.RawData)));
+        token.Register(() => Roots(store => store.Remove(X509CertificateLoader.LoadCertificate(cert.RawData))));
         return cert;
     }
 

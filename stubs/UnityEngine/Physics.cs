@@ -69,7 +69,26 @@ namespace UnityEngine
         public Vector3 center;
         public float radius = 0.5f, height = 2f;
         public override Bounds bounds => new Bounds(transform.TransformPoint(center), new Vector3(radius * 2, Math.Max(height, radius * 2), radius * 2));
-        public void Move(Vector3 motion) => transform.position += motion;
+        /// <summary>Moves axis by axis, stopping at the face of a non-trigger collider of another
+        /// object that lies ahead; colliders it already overlaps do not hold it.</summary>
+        public void Move(Vector3 motion)
+        {
+            for (int axis = 0; axis < 3; axis++)
+            {
+                var b = bounds;
+                float d = motion[axis];
+                foreach (var c in Host.Live<Collider>().Where(c => c.Live && !c.isTrigger && c.transform.root != (object)transform.root))
+                {
+                    var o = c.bounds;
+                    bool across = Enumerable.Range(0, 3).All(i => i == axis || (b.min[i] < o.max[i] && b.max[i] > o.min[i]));
+                    if (across && d > 0 && b.max[axis] <= o.min[axis] + 1e-4f) d = Math.Min(d, o.min[axis] - b.max[axis]);
+                    if (across && d < 0 && b.min[axis] >= o.max[axis] - 1e-4f) d = Math.Max(d, o.max[axis] - b.min[axis]);
+                }
+                var p = transform.position;
+                p[axis] += d;
+                transform.position = p;
+            }
+        }
     }
 
     public class Collider2D : Component
