@@ -19,6 +19,16 @@ public class Fading : MonoBehaviour
         return (fadeSpeed);
     }
 
+    void OnGUI()
+    {
+        alpha += fadeDir * fadeSpeed * Time.deltaTime;
+        alpha = Mathf.Clamp01(alpha);
+
+        GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+        GUI.depth = drawDepth;
+        GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fadeOutTexture);
+    }
+
     void OnLevelWasLoaded()
     {
         BeginFade(-1);

@@ -55,4 +55,20 @@ public class HudTests
         World.Fresh();
         Assert.Equal("MySingletonClass", MySingletonClass.Instance.name);
     }
+
+    [Fact]
+    public void Fader_FadesInOverTheScreenAfterTheLoad_AndBeginFadeBringsTheFadeBack()
+    {
+        World.Game();
+        var fader = World.Get<Fading>("Fader");
+        World.Run(1 / fader.fadeSpeed - 0.15f);
+        var drawn = Host.LastTexture;
+        Assert.Equal((fader.fadeOutTexture, 1280f, 720f, -1000), (drawn.texture, drawn.position.width, drawn.position.height, drawn.depth));
+        Assert.InRange(drawn.color.a, 0.01f, 0.1f);
+        World.Run(0.15f);
+        Assert.Equal(0, Host.LastTexture.color.a);
+        fader.BeginFade(1);
+        World.Run(1 / fader.fadeSpeed + 0.05f);
+        Assert.Equal(1, Host.LastTexture.color.a);
+    }
 }

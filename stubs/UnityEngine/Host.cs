@@ -28,6 +28,8 @@ namespace UnityEngine
         public static bool QuitRequested { get; internal set; }
         /// <summary>The text of the last GUI.Label drawn.</summary>
         public static string LastLabel { get; internal set; }
+        /// <summary>The last texture GUI.DrawTexture drew, where, in which color and at which depth.</summary>
+        public static (Texture texture, Rect position, Color color, int depth) LastTexture { get; internal set; }
 
         /// <summary>Objects made while the returned scope is open are assets (prefabs): outside the
         /// scene, never updated, cloned by Instantiate.</summary>
@@ -64,7 +66,7 @@ namespace UnityEngine
             foreach (var r in resources.Values) if (r is GameObject g) DestroyNow(g);
             resources.Clear(); scenes.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
             touching.Clear(); axes.Clear(); buttonsDown.Clear();
-            pendingLevel = -1; QuitRequested = false; LastLabel = null;
+            pendingLevel = -1; QuitRequested = false; LastLabel = null; LastTexture = default; GUI.color = Color.white;
             Time.time = Time.timeSinceLevelLoad = Time.deltaTime = Time.unscaledTime = 0; Time.timeScale = 1; Time.frameCount = 0;
             QualitySettings.level = 0;
             RenderSettings.ambientSkyColor = Color.white;

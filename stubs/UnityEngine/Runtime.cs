@@ -153,6 +153,8 @@ namespace UnityEngine
     public static class GUI
     {
         public static int depth { get; set; }
+        public static Color color { get; set; } = Color.white;
         public static void Label(Rect position, string text, GUIStyle style) => Host.LastLabel = text;
+        public static void DrawTexture(Rect position, Texture image) => Host.LastTexture = (image, position, color, depth);
     }
 }
