@@ -29,6 +29,22 @@ public static class Build
         return go;
     }
 
+    /// <summary>The day cycle on an object: a sky sphere that it returns, the sun and moon axes
+    /// with the sun's light, the day counter and the SunController.</summary>
+    public static GameObject DayCycle(GameObject on, GameObject player, float dayLong, Text dayText = null)
+    {
+        var sky = Obj("Sky", null, Vector3.zero).Model(Vector3.one * 100);
+        var sunAxis = Obj("SunAxis"); var moonAxis = Obj("MoonAxis");
+        var sun = Obj("Sun", sunAxis).AddComponent<Light>();
+        on.Add<DayCounterScript>(d => d.dayText = dayText);
+        on.Add<SunController>(s =>
+        {
+            s.dayLong = dayLong; s.sunAxis = sunAxis; s.moonAxis = moonAxis; s.player = player; s.skySphere = sky; s.sun = sun;
+            s.material = sky.GetComponent<Renderer>().sharedMaterial;
+        });
+        return sky;
+    }
+
     public static BoxCollider Box(this GameObject go, Vector3 size, bool trigger = false) =>
         go.Add<BoxCollider>(b => { b.size = size; b.center = Vector3.up * size.y / 2; b.isTrigger = trigger; });
 

@@ -55,16 +55,8 @@ public static class GameScene
         var core = Obj("SystemsCore");
         var music = core.AddComponent<AudioSource>();
         var ground = core.Add<GroundGeneration>(g => { g.GroundBlocks = Assets.GroundBlock; g.radiusBlocks = 10; });
-        var sky = Obj("Sky", null, Vector3.zero).Model(Vector3.one * 100);
+        var sky = DayCycle(core, player, 600, day);
         sky.AddComponent<ScrollBehaviour>();
-        var sunAxis = Obj("SunAxis"); var moonAxis = Obj("MoonAxis");
-        var sun = Obj("Sun", sunAxis).AddComponent<Light>();
-        core.Add<DayCounterScript>(d => d.dayText = day);
-        core.Add<SunController>(s =>
-        {
-            s.dayLong = 600; s.sunAxis = sunAxis; s.moonAxis = moonAxis; s.player = player; s.skySphere = sky; s.sun = sun;
-            s.material = sky.GetComponent<Renderer>().sharedMaterial;
-        });
         core.Add<Generation_v2>(g =>
         {
             g.mainUI = mainUI;

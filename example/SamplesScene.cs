@@ -32,14 +32,7 @@ public static class SamplesScene
         Obj("DayNightController").AddComponent<DayNightController>();
 
         // the day cycle, short: night from 3 s to 13 s of each 20 s day
-        var sky = Obj("Sky", null, Vector3.zero).Model(Vector3.one * 100);
-        var dayCycle = Obj("DayCycle");
-        dayCycle.AddComponent<DayCounterScript>();
-        dayCycle.Add<SunController>(d =>
-        {
-            d.dayLong = 20; d.sunAxis = Obj("SunAxis"); d.moonAxis = Obj("MoonAxis"); d.player = player; d.skySphere = sky;
-            d.sun = Obj("Sun", d.sunAxis).AddComponent<Light>(); d.material = sky.GetComponent<Renderer>().sharedMaterial;
-        });
+        DayCycle(Obj("DayCycle"), player, 20);
 
         // the older AI: a sheep on legacy animation, with its sounds
         var sheep = Obj("OldSheep", null, new Vector3(20, 0, 0));

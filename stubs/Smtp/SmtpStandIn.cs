@@ -48,8 +48,9 @@ public static class SmtpStandIn
             store.Open(OpenFlags.ReadWrite);
             change(store);
         }
-        Roots(store => store.Add(X509CertificateLoader.LoadCertificate(cert.RawData)));
-        token.Register(() => Roots(store => store.Remove(X509CertificateLoader.LoadCertificate(cert.RawData))));
+        var trusted = X509CertificateLoader.LoadCertificate(cert.RawData);
+        Roots(store => store.Add(trusted));
+        token.Register(() => Roots(store => store.Remove(trusted)));
         return cert;
     }
 

@@ -73,13 +73,13 @@ namespace UnityEngine
         /// object that lies ahead; colliders it already overlaps do not hold it.</summary>
         public void Move(Vector3 motion)
         {
+            var solid = Host.Live<Collider>().Where(c => c.Live && !c.isTrigger && c.transform.root != (object)transform.root).Select(c => c.bounds).ToList();
             for (int axis = 0; axis < 3; axis++)
             {
                 var b = bounds;
                 float d = motion[axis];
-                foreach (var c in Host.Live<Collider>().Where(c => c.Live && !c.isTrigger && c.transform.root != (object)transform.root))
+                foreach (var o in solid)
                 {
-                    var o = c.bounds;
                     bool across = Enumerable.Range(0, 3).All(i => i == axis || (b.min[i] < o.max[i] && b.max[i] > o.min[i]));
                     if (across && d > 0 && b.max[axis] <= o.min[axis] + 1e-4f) d = Math.Min(d, o.min[axis] - b.max[axis]);
                     if (across && d < 0 && b.min[axis] >= o.max[axis] - 1e-4f) d = Math.Max(d, o.max[axis] - b.min[axis]);
