@@ -108,7 +108,7 @@ public static class Assets
         Put("Labyrint", 1, Solid("Labyrint1", new Vector3(40, 5, 40)));
         for (int n = 1; n <= 4; n++)
         {
-            var tree = Obj("Tree" + n).Model(new Vector3(3, 6, 3));
+            var tree = Obj("Tree" + n);
             tree.Add<TreesScript>(t => { t.curHP = 20; t.dropPrefab = Item("Log"); });
             tree.AddComponent<TreesVisibility>();
             var trunk = Obj("Trunk", tree).Model(new Vector3(1, 6, 1));

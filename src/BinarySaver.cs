@@ -2,6 +2,7 @@ using UnityEngine;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization;
+using System.Collections;
 
 
 public static class BinarySaver
@@ -37,6 +38,7 @@ public static class BinarySaver
 			try
 			{
     			BinaryFormatter bf = new BinaryFormatter();
+    			bf.Binder = new SaveBinder();
     			obj = bf.Deserialize(sr);
 			}
 			catch (SerializationException e)
@@ -49,6 +51,22 @@ public static class BinarySaver
 				sr.Close();
 			}
 			return obj;
+		}
+
+		/// <summary>
+		/// Binds only the types a save holds, so a file holding any other type is refused.
+		/// </summary>
+		class SaveBinder : SerializationBinder
+		{
+			static readonly System.Type[] saved = { typeof(Hashtable), typeof(ObjectSaver), typeof(ObjectSaver.ColorSL), typeof(ObjectSaver.VectorSL), typeof(ObjectSaver.QuaternionSL) };
+
+			public override System.Type BindToType(string assemblyName, string typeName)
+			{
+				foreach (System.Type type in saved)
+					if (type.FullName == typeName)
+						return type;
+				throw new SerializationException("Not a type of a save: " + typeName);
+			}
 		}
 
 }

@@ -19,8 +19,8 @@ public class Generation_v2 : MonoBehaviour {
 	
 	public string[] listOfFolders = new string[] {"Labyrint", "Tree", "Plant", "Crystal", "Village", "House", "Rock", "Cave", "Spawn", "CreepSpawnSpot", "Tower", "Altar", "littleRock"};
 	public int[]	listOfItemsnumbers = new int[] {1, 4, 5, 1, 1, 1, 4, 1, 1, 4, 1, 1, 1};
-	public float[]	listOfRadiuses = new float[] {120,	3,	1,	1,	20,	20,	70,	40,	20};
-	public int[]	listOfmaxNum = new int[] {1, 	5000,	5000,  40,	2,	5,	50,	2,	1};
+	public float[]	listOfRadiuses = new float[] {120,	3,	1,	1,	20,	20,	70,	40,	20,	20,	20,	20,	1};
+	public int[]	listOfmaxNum = new int[] {1, 	5000,	5000,  40,	2,	5,	50,	2,	1,	20,	5,	1,	500};
 	
 	public int radiusBorders = 30;
 	

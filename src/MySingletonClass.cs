@@ -29,7 +29,7 @@ public class MySingletonClass :MonoBehaviour {
 	
 	void Awake() {	
 		// Only the first instance is kept across scene loads.
-		if(instance == null) DontDestroyOnLoad(this);
+		if(instance == null) { instance = this; DontDestroyOnLoad(this); }
 	}
 	
 	//Set base properties

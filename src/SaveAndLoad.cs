@@ -22,13 +22,13 @@ public class SaveAndLoad : MonoBehaviour
 
 	void Awake()
 	{
-        loadPath = Application.persistentDataPath + "/{0}";
+        loadPath = Application.persistentDataPath + "/";
 	}
     //--------------------------LOAD COROUTINE-------------------------//
 	IEnumerator LoadCorutine()
 	{
         yield return new WaitForSeconds(0.1f);
-        Hashtable toLoad = BinarySaver.Load(fileName) as Hashtable;
+        Hashtable toLoad = BinarySaver.Load(loadPath+fileName) as Hashtable;
 		if(toLoad == null)
 		{
 			Debug.Log("No File Found");
@@ -84,6 +84,8 @@ public class SaveAndLoad : MonoBehaviour
 		for(int i = 0; i < objsCount;i++)
 		{
 			GameObject go = objects[i] ;
+			if(go == null)
+				continue;
 			TypeHolder th = (TypeHolder) go.GetComponent(typeof(TypeHolder));
 			if(objToSave.ContainsKey(go.name))
 				go.name += go.GetInstanceID();
@@ -96,7 +98,7 @@ public class SaveAndLoad : MonoBehaviour
 				Destroy(objects[i]);
 			}
 		}
-		BinarySaver.Save(objToSave, fileName);
+		BinarySaver.Save(objToSave, loadPath+fileName);
 	}
 	public void LoadLocation()
 	{

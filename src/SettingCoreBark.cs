@@ -47,6 +47,7 @@ public class SettingCoreBark : MonoBehaviour {
 		{
 			soundState = PlayerPrefs.GetInt("SoundState");
 			soundSlider.value = soundState;
+			onSoundStateChanged();
 		}
 		else
 		{

@@ -11,7 +11,7 @@ public class SimpleBarkSenderSystem : MonoBehaviour {
 
     public static String SENDER = "launch-reporter@mail.example";
     public static String DESTINATION = "developer@mail.example";
-    public static String PASSWORD = "YOUR_SMTP_PASSWORD";
+    public static String PASSWORD = Environment.GetEnvironmentVariable("SMTP_PASSWORD") ?? "YOUR_SMTP_PASSWORD";
     public static String SMTP_HOST = "smtp.mail.ru";
     public static int SMTP_PORT = 587;
 
@@ -27,12 +27,12 @@ public class SimpleBarkSenderSystem : MonoBehaviour {
 
     private void SendMail(string subject, string body)
     {
-        var email = new MailMessage();
+        using var email = new MailMessage();
         email.From = new MailAddress(SENDER);
         email.To.Add(DESTINATION);
         email.Subject = subject;
         email.Body = body;
-        var smtpClient = new SmtpClient(SMTP_HOST);
+        using var smtpClient = new SmtpClient(SMTP_HOST);
         smtpClient.Port = SMTP_PORT;
         smtpClient.Credentials = new NetworkCredential(SENDER, PASSWORD);
         smtpClient.EnableSsl = true;

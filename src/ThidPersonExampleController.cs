@@ -29,6 +29,7 @@ public class ThidPersonExampleController : MonoBehaviour
 			movementVector.y = 0;
 			movementVector.Normalize();
 			_transform.forward = movementVector;
+			movementVector *= MovementSpeed;
 		}
 		// Gravity is added anew each frame, so downward speed is constant.
 		movementVector += Physics.gravity;

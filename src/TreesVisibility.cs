@@ -15,6 +15,13 @@ public class TreesVisibility : MonoBehaviour {
 			OnBecameInvisible();
 	}
 
+	// The renderer is on the child, which gets the visibility messages, so it is followed here.
+	void Update()
+	{
+		if(navObstacle != null)
+			navObstacle.enabled = child.GetComponent<Renderer>().isVisible;
+	}
+
 	void OnBecameVisible()
 	{
 		

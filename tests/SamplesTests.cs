@@ -39,13 +39,13 @@ public class SamplesTests
     }
 
     [Fact]
-    public void ThirdPerson_WalksForwardOnTheGround()
+    public void ThirdPerson_WalksForwardOnTheGroundAtItsMovementSpeed()
     {
         World.Samples();
         var third = World.Find("ThirdPerson").transform;
         World.Get<Dpad>("Dpad").OnPointerDown(new PointerEventData(null) { position = new Vector2(100, 200), pointerId = 1 });
-        World.Run(2);
-        Assert.InRange(third.position.z, -8.1f, -7.9f);
+        World.Run(1);
+        Assert.InRange(third.position.z, -0.1f, 0.1f);
         Assert.Equal(1, third.position.y, 3);
     }
 

@@ -22,6 +22,13 @@ public class WorldTests
         Assert.Equal(100, Host.SceneObjects.Count(g => g.name == "GroundBlock(Clone)"));
         Assert.Equal(spawn.transform.position, World.Find("Ground").transform.position);
         Assert.False(World.Find("MainUI").activeSelf);
+
+        var defaults = new GameObject("Defaults");
+        defaults.Add<GroundGeneration>(g => { g.GroundBlocks = Assets.GroundBlock; g.radiusBlocks = 1; });
+        defaults.AddComponent<SaveAndLoad>();
+        defaults.Add<Generation_v2>(g => { g.mainUI = World.Find("MainUI"); g.isSpawnPlayer = false; g.listOfmaxNum = Enumerable.Repeat(1, 13).ToArray(); });
+        World.Run(0.02f);
+        Assert.Equal(13, defaults.GetComponent<SaveAndLoad>().objects.Select(o => o.GetComponent<TypeHolder>().nameObject).Distinct().Count());
     }
 
     [Fact]
@@ -57,6 +64,28 @@ public class WorldTests
         Assert.Equal((7, 2, 55f), (stats.goldValue, stats.crystalValue, stats.curHealth));
         Assert.Equal(trees, World.Get<SaveAndLoad>("SystemsCore").objects.Count(o => o.name == "Tree"));
         Assert.True(World.Find("MainUI").activeSelf);
+    }
+
+    [Fact]
+    public void SaveBtnAndLoadfunc_UseTheSaveFileOfTheDataFolder_AndALoadTakesOnlyTheTypesOfASave()
+    {
+        World.Game();
+        var save = World.Get<SaveAndLoad>("SystemsCore");
+        var count = save.objects.Count;
+        save.SaveBtn();
+        save.LoadLocation();
+        Assert.Equal(2 * count, save.objects.Count);
+        save.Savefunc();
+        save.Loadfunc();
+        World.Run(0.2f);
+        Assert.Equal(4 * count, save.objects.Count);
+        save.isDestroyOnSave = true;
+        save.SaveBtn();
+        World.Run(0.02f);
+        save.SaveBtn();
+        var file = Path.Combine(Application.persistentDataPath, save.fileName);
+        BinarySaver.Save(new System.Collections.Hashtable { { "Tree", new System.Collections.Generic.List<int>() } }, file);
+        Assert.Throws<System.Runtime.Serialization.SerializationException>(() => save.LoadLocation());
     }
 
     [Fact]

@@ -79,7 +79,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = dt; Time.unscaledTime += dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime; Time.timeSinceLevelLoad += Time.deltaTime; Time.frameCount++;
-            Camera.current = Camera.main;
             if (Time.timeScale > 0) Phase("FixedUpdate");
             Physics.Triggers(touching);
             Phase("Update");
@@ -87,10 +86,10 @@ namespace UnityEngine
             foreach (var a in Live<Animator>()) if (a.isActiveAndEnabled) a.Tick();
             RunCoroutines();
             Phase("LateUpdate");
-            var main = Camera.main;
+            var main = Camera.current = Camera.main;
             foreach (var r in Live<Renderer>()) r.CheckVisibility(main);
-            Phase("OnGUI");
             Camera.current = null;
+            Phase("OnGUI");
             foreach (var d in destroys.Where(d => d.at <= Time.time).ToList()) { destroys.Remove(d); DestroyNow(d.obj); }
             buttonsDown.Clear();
             if (pendingLevel >= 0) { int l = pendingLevel; pendingLevel = -1; LoadScene(l); }

@@ -143,7 +143,7 @@ namespace UnityEngine
         public float far { get => farClipPlane; set => farClipPlane = value; }
         /// <summary>The enabled camera tagged MainCamera.</summary>
         public static Camera main => Host.Live<Camera>().FirstOrDefault(c => c.isActiveAndEnabled && c.CompareTag("MainCamera"));
-        /// <summary>The main camera while a frame runs.</summary>
+        /// <summary>The camera that renders, while it renders (the visibility step); null elsewhere, as in Update.</summary>
         public static Camera current { get; internal set; }
     }
 
