@@ -8,12 +8,12 @@ public class DeathMageScript : StateMachineBehaviour
     public bool isDroped;
     public GameObject dropPrefab;
 
-    private void OnStateEnter(Animator _animator)
+    override public void OnStateEnter(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
        
     }
 
-    private void OnStateUpdate(Animator _animator)
+    override public void OnStateUpdate(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         if (!isDroped)
         {

@@ -4,11 +4,11 @@ public class DeathSheepScript : StateMachineBehaviour {
 
     public GameObject dropPrefab;
     public bool isDroped = false;
-    void OnStateEnter(Animator _animator)
+    override public void OnStateEnter(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
 
     }
-    void OnStateUpdate(Animator _animator)
+    override public void OnStateUpdate(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         _animator.SetInteger("state", 6);
         _animator.GetComponentInParent<CharacterController>().enabled = false;

@@ -10,13 +10,13 @@ public class DeathWarriorScript : StateMachineBehaviour {
 	private GameObject dropPrefab;
 	private Collider collider;
 
-	void OnStateEnter(Animator _animator)
+	override public void OnStateEnter(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
 	{
 		isDroped = _animator.GetBool("isDeadCalled");
 		collider = _animator.GetComponentInParent<Collider>();
 	}
 
-	void OnStateUpdate(Animator _animator) {
+	override public void OnStateUpdate(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex) {
         if (!isDroped)
         {
             // Random.Range is evaluated again on every loop check, and at most one prefab is

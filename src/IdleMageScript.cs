@@ -14,12 +14,12 @@ public class IdleMageScript : StateMachineBehaviour
     private Vector3 _dest;
     public GameObject go;
 
-    private void OnStateEnter()
+    override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         _nav.Stop();
     }
 
-    private void OnStateUpdate(Animator animator)
+    override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         // A new destination is picked every frame; only the one chosen on the last frame before
         // exit is passed on to patrol.
@@ -47,7 +47,7 @@ public class IdleMageScript : StateMachineBehaviour
         }
     }
 
-    private void OnStateExit(Animator animator)
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         _nav.Resume();
         // Hands the chosen point to the patrol state, which walks toward it.

@@ -9,7 +9,7 @@ public class IdleMageScriptV2 : StateMachineBehaviour
     public float reactionDistance;
     public GameObject target;
 
-    private void OnStateUpdate()
+    override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         if (target != null && Vector3.Distance(target.transform.position, _animator.transform.position) <= reactionDistance)
         {

@@ -10,7 +10,7 @@ public class IdleSheepScript : StateMachineBehaviour {
     public bool isCanAttack;
     public GameObject _player;
 
-    void OnStateEnter()
+    override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
 
         if (_nav != null)
@@ -18,7 +18,7 @@ public class IdleSheepScript : StateMachineBehaviour {
             _nav.Stop();
         }
     }
-    void OnStateUpdate(Animator animator)
+    override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         if (distanceToTarget <= attackDistance & isCanAttack == true)
         {
@@ -34,7 +34,7 @@ public class IdleSheepScript : StateMachineBehaviour {
         }
 
     }
-    void OnStateExit()
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         if (_nav != null)
         {

@@ -21,14 +21,14 @@ public class IdleWarriorScript : StateMachineBehaviour {
 
     public GameObject go;
 
-    void OnStateEnter()
+    override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         // The agent stays stopped while idle; OnStateExit resumes it.
         _nav.Stop();
     }
 
     // OnStateUpdate is called on each Update frame between OnStateEnter and OnStateExit callbacks
-    void OnStateUpdate(Animator _animator)
+    override public void OnStateUpdate(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         attackDistance = _animator.GetFloat("AttackDistance");
         reactionDistance = _animator.GetFloat("ReactionDistance");
@@ -61,7 +61,7 @@ public class IdleWarriorScript : StateMachineBehaviour {
         }
     }
 
-    void OnStateExit(Animator animator)
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         _nav.Resume();
         animator.GetBehaviour<PatrolWarriorScript>()._dest = _dest;

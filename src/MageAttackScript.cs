@@ -18,13 +18,13 @@ public class MageAttackScript : StateMachineBehaviour
     public GameObject go;
     private float rotationSpeed = 3f;
 
-    private void OnStateEnter(Animator _animator)
+    override public void OnStateEnter(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         _nav.Stop();
         go.GetComponentInChildren<turnOnOffMagic>().isAttack = true;
     }
 
-    private void OnStateUpdate(Animator _animator)
+    override public void OnStateUpdate(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         Debug.Log(creepCurHP);
         _animator.GetComponentInParent<AnimatorMage>().playAttackSound();
@@ -48,7 +48,7 @@ public class MageAttackScript : StateMachineBehaviour
         }
     }
 
-    private void OnStateExit()
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         go.GetComponentInChildren<turnOnOffMagic>().isAttack = false;
         _nav.Resume();

@@ -11,7 +11,7 @@ public class MageWalkToPlayer : StateMachineBehaviour
     public NavMeshAgent _nav;
     public GameObject player;
 
-    private void OnStateUpdate(Animator _animator)
+    override public void OnStateUpdate(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         _nav.SetDestination(player.transform.position);
         if (distanceToTarget > reactionDistance)
@@ -25,7 +25,7 @@ public class MageWalkToPlayer : StateMachineBehaviour
         }
     }
 
-    private void OnStateExit()
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
 
     }

@@ -10,7 +10,7 @@ public class MageWalkToPlayerV2 : StateMachineBehaviour
 
     public Animator _animator;
 
-    private void OnStateUpdate()
+    override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         _nav.SetDestination(_target.transform.position);
 

@@ -8,7 +8,7 @@ public class OpenChest : StateMachineBehaviour {
 
     public GameObject soundSystem;
 
-	void OnStateUpdate (){
+	override public void OnStateUpdate (Animator animator, AnimatorStateInfo stateInfo, int layerIndex){
 	    if (isPlayerHere)
 	    {
             // State 1 opens the chest; the flag is cleared so each entry of the player triggers
@@ -18,7 +18,7 @@ public class OpenChest : StateMachineBehaviour {
 	    }
     }
 
-	void OnStateExit()
+	override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         soundSystem.GetComponent<SoundSystem>().playOpenChestSound();
     }

@@ -17,13 +17,13 @@ public class PatrolMageScript : StateMachineBehaviour
     private Vector3 _tempDest;
     public GameObject _player;
 
-    private void OnStateEnter(Animator animator)
+    override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         animator.GetComponentInParent<AnimatorMage>().playPatrolSound();
         _nav.Resume();
     }
 
-    private void OnStateUpdate(Animator animator)
+    override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         if ((distanceToTarget <= attackDistance)&&isCanAttack)
         {
@@ -53,7 +53,7 @@ public class PatrolMageScript : StateMachineBehaviour
         }
     }
 
-    private void OnStateExit()
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         
 

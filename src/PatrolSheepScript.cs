@@ -17,14 +17,14 @@ public class PatrolSheepScript : StateMachineBehaviour {
 
     public GameObject _player;
 
-    void OnStateEnter(Animator animator)
+    override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         animator.GetComponentInParent<AnimatorSheep>().playPatrolSound();
         _nav.Resume();
         _dest = animator.GetComponentInParent<AnimatorSheep>().patrolPoints[Random.Range(0, animator.GetComponentInParent<AnimatorSheep>().patrolPoints.Length - 1)];
     }
 
-    void OnStateUpdate(Animator animator)
+    override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         if (distanceToTarget <= attackDistance & isCanAttack == true)
         {
@@ -56,7 +56,7 @@ public class PatrolSheepScript : StateMachineBehaviour {
             }
         }
     }
-    void OnStateExit()
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
     }
 }

@@ -28,12 +28,12 @@ public class PatrolWarriorScript : StateMachineBehaviour
 
     public GameObject _player;
 
-    void OnStateEnter(Animator animator) {
+    override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
         animator.GetComponentInParent<AnimatorWarrior>().playPatrolSound();
         _nav.Resume();
     }
     // Update is called once per frame
-    void OnStateUpdate(Animator _animator)
+    override public void OnStateUpdate(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         attackDistance = _animator.GetFloat("AttackDistance");
         reactionDistance = _animator.GetFloat("ReactionDistance");
@@ -76,6 +76,6 @@ public class PatrolWarriorScript : StateMachineBehaviour
         }
     }
 
-    void OnStateExit() {
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
     }
 }

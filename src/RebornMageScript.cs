@@ -4,14 +4,14 @@ using UnityEngine;
 /// </summary>
 public class RebornMageScript : StateMachineBehaviour
 {
-    private void OnStateEnter(Animator _animator)
+    override public void OnStateEnter(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         // Requires a SpawnSpotScript on a parent of the animator, or this call throws.
         _animator.GetComponentInParent<SpawnSpotScript>().RespawnMage();
         Destroy(_animator.GetComponentInParent<AnimatorMage>().gameObject);
     }
 
-    private void OnStateExit(Animator _anim)
+    override public void OnStateExit(Animator _anim, AnimatorStateInfo stateInfo, int layerIndex)
     {
     }
 }

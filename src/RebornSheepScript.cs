@@ -3,12 +3,12 @@ using UnityEngine;
 public class RebornSheepScript : StateMachineBehaviour {
 
 	
-	void OnStateEnter(Animator _animator)
+	override public void OnStateEnter(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
 	{
         _animator.GetComponentInParent<SpawnSpotScript>().RespawnSheep();
         Destroy(_animator.GetComponentInParent<AnimatorSheep>().gameObject);
     }
-    void OnStateExit(Animator _anim)
+    override public void OnStateExit(Animator _anim, AnimatorStateInfo stateInfo, int layerIndex)
 	{
     }
 }

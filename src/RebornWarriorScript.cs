@@ -6,12 +6,12 @@ public class RebornWarriorScript : StateMachineBehaviour {
 	/// Respawns through the parent's SpawnSpotScript, then destroys this enemy; state 2 is only set
 	/// while the object still exists.
 	/// </summary>
-	void OnStateEnter(Animator _animator) {
+	override public void OnStateEnter(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex) {
 		_animator.GetComponentInParent<SpawnSpotScript>().RespawnWarrior();
 		Destroy(_animator.GetComponentInParent<AnimatorWarrior>().gameObject);
 	}
 
-	void OnStateUpdate(Animator _animator){
+	override public void OnStateUpdate(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex){
 		 _animator.SetInteger("state", 2);
 	}
 }

@@ -15,11 +15,11 @@ public class SheepAttackScript : StateMachineBehaviour {
     public UnityEngine.NavMeshAgent _nav;
     private float rotationSpeed = 3f;
 
-	void OnStateEnter(Animator _animator)
+	override public void OnStateEnter(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
 	{
 			_nav.Stop();
 	}
-		void OnStateUpdate(Animator _animator)
+		override public void OnStateUpdate(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         _animator.GetComponentInParent<AnimatorSheep>().playAttackSound(); 
 
@@ -36,7 +36,7 @@ public class SheepAttackScript : StateMachineBehaviour {
                 _player.GetComponent<PlayerStats>().curHealth -= creepDamage / 60;
             }
     }
-	void OnStateExit()
+	override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
 			_nav.Resume();
     }

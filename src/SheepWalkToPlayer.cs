@@ -11,7 +11,7 @@ public class SheepWalkToPlayer : StateMachineBehaviour {
 
 	public GameObject player;
 
-	void OnStateUpdate(Animator _animator){
+	override public void OnStateUpdate(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex){
 		_nav.SetDestination(player.transform.position);
 
 		// Sets state 0 beyond reactionDistance and 3 within attackDistance. Between the two, the
@@ -24,7 +24,7 @@ public class SheepWalkToPlayer : StateMachineBehaviour {
 		}
 	}
 
-	void OnStateExit (){
+	override public void OnStateExit (Animator animator, AnimatorStateInfo stateInfo, int layerIndex){
 
 	}
 }

@@ -20,10 +20,10 @@ public class WarriorAttackScript : StateMachineBehaviour
 
     private float rotationSpeed = 3f;
  
-    void OnStateEnter(Animator _animator) {
+    override public void OnStateEnter(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex) {
 _nav.Stop();	}
 
-    void OnStateUpdate(Animator _animator)
+    override public void OnStateUpdate(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         attackDistance = _animator.GetFloat("AttackDistance");
         reactionDistance = _animator.GetFloat("ReactionDistance");
@@ -46,7 +46,7 @@ _nav.Stop();	}
         }
     }
 
-    void OnStateExit() {
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
        _nav.Resume();
     }
 

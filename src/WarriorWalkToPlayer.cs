@@ -15,7 +15,7 @@ public class WarriorWalkToPlayer : StateMachineBehaviour
     public GameObject player;
 
 
-    void OnStateUpdate(Animator _animator)
+    override public void OnStateUpdate(Animator _animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         attackDistance = _animator.GetFloat("AttackDistance");
         reactionDistance = _animator.GetFloat("ReactionDistance");
@@ -35,7 +35,7 @@ public class WarriorWalkToPlayer : StateMachineBehaviour
         }
     }
 
-    void OnStateExit() {
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
        
     }
 

@@ -7,7 +7,15 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class StateMachineBehaviour : ScriptableObject { }
+    public struct AnimatorStateInfo { }
+
+    /// <summary>The animator calls these overrides, as Unity does; a method of another form is not called.</summary>
+    public class StateMachineBehaviour : ScriptableObject
+    {
+        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+    }
 
     /// <summary>Stands in for the controller asset: each frame the animator goes to the first state
     /// whose condition holds. A state with reenterOn is entered again when that parameter is set
@@ -69,11 +77,17 @@ namespace UnityEngine
             setSinceTick.Clear();
             if (target != current || reenter)
             {
-                if (current != null) foreach (var b in map[current]) Host.Send(b, "OnStateExit", this, true);
+                if (current != null) foreach (var b in map[current]) Call(() => b.OnStateExit(this, default, 0));
                 current = target;
-                foreach (var b in map[current]) Host.Send(b, "OnStateEnter", this, true);
+                foreach (var b in map[current]) Call(() => b.OnStateEnter(this, default, 0));
             }
-            if (!destroyed) foreach (var b in map[current]) Host.Send(b, "OnStateUpdate", this, true);
+            if (!destroyed) foreach (var b in map[current]) Call(() => b.OnStateUpdate(this, default, 0));
+        }
+
+        // An exception in a behaviour is logged and the frame goes on, as in Unity.
+        static void Call(Action callback)
+        {
+            try { callback(); } catch (Exception e) { Debug.LogException(e); }
         }
     }
 

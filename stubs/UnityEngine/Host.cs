@@ -183,7 +183,7 @@ namespace UnityEngine
 
         internal static object Send(object target, string name, object arg = null, bool hasArg = false)
         {
-            if (!(target is MonoBehaviour || target is StateMachineBehaviour)) return null;
+            if (!(target is MonoBehaviour)) return null;
             var m = Find(target.GetType(), name, hasArg);
             if (m == null) return null;
             try { return m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null); }
