@@ -28,12 +28,12 @@ public static class Assets
             GroundBlock.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
             Warrior = Creep("Warrior", Creeps.WarriorController(), go => go.Add<AnimatorWarrior>(w =>
             {
-                w.tagTarget = "Player"; w.attackDistance = 2; w.attackPower = 20; w.creepMaxHP = 12; w.isCanAttack = true;
+                w.tagTarget = "Player"; w.reactionDistance = 6; w.attackDistance = 2; w.attackPower = 20; w.creepMaxHP = 12; w.isCanAttack = true;
                 w.isNightHunter = true; w.prefabInit = Item("Coin"); w.delayRespawn = 5; w.attackSound = Clip("WarriorAttack"); w.patrolSound = Clip("WarriorStep");
             }), go => go.AddComponent<WarriorVisiblity>());
             Mage = Creep("Mage", Creeps.MageController(), go => go.Add<AnimatorMage>(m =>
             {
-                m.tagTarget = "Player"; m.attackDistance = 3; m.creepMaxHP = 12; m.creepDamage = 10; m.isNightHunter = true;
+                m.tagTarget = "Player"; m.reactionDistance = 6; m.attackDistance = 3; m.creepMaxHP = 12; m.creepDamage = 10; m.isNightHunter = true;
                 m.prefabInit = Item("Coin"); m.attackSound = Clip("MageAttack"); m.patrolSound = Clip("MageStep");
             }), go => go.AddComponent<MageVisibility>());
             var magic = Obj("Magic", Mage.transform.GetChild(0).gameObject);

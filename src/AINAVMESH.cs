@@ -118,8 +118,8 @@ public class AINAVMESH : MonoBehaviour
 			case AIStat.idle:
 				nav.Stop ();
 				_animation.CrossFade(a_Idle.name);
-			// flag makes sure only one end-of-animation timer runs per idle period; patrol sets it
-			// again.
+			// flag makes sure only one end-of-animation timer runs per idle period; patrol and attack
+			// set it again.
 			if (flag)
 			{
 				StartCoroutine(animationEndCallBack(a_Idle.name));
@@ -145,6 +145,7 @@ public class AINAVMESH : MonoBehaviour
 
 			case AIStat.attack:
 			isAnimationEnd = false;
+			flag = true;
 				timer = Time.timeSinceLevelLoad;
 				Debug.DrawLine (target.transform.position, transform.position, Color.red);
 				nav.Stop ();
@@ -170,7 +171,7 @@ public class AINAVMESH : MonoBehaviour
 				{
 					tempFloat = 0.1f;
 				}
-				if (nav.remainingDistance<tempFloat)
+				if (!nav.pathPending && nav.remainingDistance<tempFloat)
 				{
 					// Dragons play the landing clip before going idle; the isAnimationEnd check
 					// reads a flag that the timer started on this same frame has not yet set.

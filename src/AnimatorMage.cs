@@ -36,9 +36,9 @@ public class AnimatorMage : MonoBehaviour
 
     private void Awake()
     {
-        // Keeps the inspector attack distance as the daytime reaction distance, so night hunting
-        // can raise the range and later restore it.
-        tempDistance = attackDistance;
+        // Keeps the inspector reaction distance as the daytime one, so night hunting can raise
+        // the range and later restore it.
+        tempDistance = reactionDistance;
         _as = GetComponent<AudioSource>();
         creepCurHP = creepMaxHP;
         _nav = GetComponent<NavMeshAgent>();
@@ -156,9 +156,7 @@ public class AnimatorMage : MonoBehaviour
 
             Instantiate(prefabInit, transform.position, Quaternion.identity);
         }
-        // Random.Range with int bounds excludes the upper bound, so with three points only indices
-        // 0 and 1 are picked.
-        gameObject.transform.position = patrolPoints[Random.Range(0, patrolPoints.Length - 1)];
+        gameObject.transform.position = patrolPoints[Random.Range(0, patrolPoints.Length)];
         // The collider stays off during the respawn delay so the mage cannot be hit or block
         // anything while waiting.
         GetComponent<BoxCollider>().enabled = false;

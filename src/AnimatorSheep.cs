@@ -138,7 +138,7 @@ public class AnimatorSheep : MonoBehaviour
         {
             Instantiate(prefabInit, transform.position, Quaternion.identity);
         }
-        gameObject.transform.position = patrolPoints[Random.Range(0, patrolPoints.Length - 1)];
+        gameObject.transform.position = patrolPoints[Random.Range(0, patrolPoints.Length)];
         GetComponent<BoxCollider>().enabled = false;
         yield return new WaitForSeconds(delayRespawn);
         _anim.SetInteger("state", 0);

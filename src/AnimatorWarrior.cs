@@ -48,9 +48,8 @@ public class AnimatorWarrior : MonoBehaviour
 
     // Use this for initialization
     void Awake () {
-        // Keeps the inspector attack distance, which is the daytime reaction distance restored in
-        // Update.
-        tempDistance = attackDistance;
+        // Keeps the inspector reaction distance, the daytime one restored in Update.
+        tempDistance = reactionDistance;
         patrolPoints = new Vector3[3];
         _as = GetComponent<AudioSource>();
         creepHP = creepMaxHP;
@@ -162,9 +161,7 @@ public class AnimatorWarrior : MonoBehaviour
         {
             Instantiate(prefabInit, transform.position, Quaternion.identity);
         }
-        // Random.Range with ints leaves out the maximum, so the last patrol point is never chosen
-        // here.
-        gameObject.transform.position = patrolPoints[Random.Range(0, patrolPoints.Length - 1)];
+        gameObject.transform.position = patrolPoints[Random.Range(0, patrolPoints.Length)];
         GetComponent<BoxCollider>().enabled = false;
         // The collider is off during the delay; then state 0 brings the enemy back to idle.
         yield return new WaitForSeconds(delayRespawn);

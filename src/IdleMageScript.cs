@@ -25,7 +25,7 @@ public class IdleMageScript : StateMachineBehaviour
         // exit is passed on to patrol.
         _dest = animator.GetComponentInParent<AnimatorMage>().
             patrolPoints[Random.Range(0,animator.GetComponentInParent<AnimatorMage>().
-            patrolPoints.Length-1)];
+            patrolPoints.Length)];
         // Both checks can fire in the same frame; the later SetInteger to 1 then overrides the
         // attack state 3.
         if ((distanceToTarget <= attackDistance)&&isCanAttack)

@@ -28,11 +28,11 @@ public class MageAttackScript : StateMachineBehaviour
     {
         Debug.Log(creepCurHP);
         _animator.GetComponentInParent<AnimatorMage>().playAttackSound();
-        // State 5 is entered when HP reaches zero, but a later SetInteger in this same update can
-        // replace it.
+        // State 5 is entered when HP reaches zero; a dead mage neither chases nor hurts.
         if (creepCurHP <= 0f)
         {
             _animator.SetInteger("state", 5);
+            return;
         }
 
         if (distanceToTarget > attackDistance)

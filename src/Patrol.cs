@@ -34,8 +34,8 @@ public class Patrol : MonoBehaviour
 	// ------------------------------------------------------
 	void Update ()
 	{
-		// Within half a unit counts as arrived, and the next target is set.
-		if (agent.remainingDistance < 0.5f)           
+		// Within half a unit of a computed path counts as arrived, and the next target is set.
+		if (!agent.pathPending && agent.remainingDistance < 0.5f)           
 			GotoNextPoint();
 	}
 }

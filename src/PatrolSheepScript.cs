@@ -21,7 +21,7 @@ public class PatrolSheepScript : StateMachineBehaviour {
     {
         animator.GetComponentInParent<AnimatorSheep>().playPatrolSound();
         _nav.Resume();
-        _dest = animator.GetComponentInParent<AnimatorSheep>().patrolPoints[Random.Range(0, animator.GetComponentInParent<AnimatorSheep>().patrolPoints.Length - 1)];
+        _dest = animator.GetComponentInParent<AnimatorSheep>().patrolPoints[Random.Range(0, animator.GetComponentInParent<AnimatorSheep>().patrolPoints.Length)];
     }
 
     override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)

@@ -25,7 +25,7 @@ public class PlaySheepSounds : MonoBehaviour {
 
 			
 		}else
-		if(flag)
+		if(flag && _currState != AINAVMESH.AIStat.attack)
 			{
 				StartCoroutine(playWithDelay(delay));
 				

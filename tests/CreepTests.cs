@@ -65,11 +65,38 @@ public class CreepTests
         World.Run(1);
         Assert.True(mage.isCanAttack);
         Assert.True(magic.gameObject.activeSelf);
-        Assert.True(World.Player.GetComponent<PlayerStats>().curHealth < 100);
+        var stats = World.Player.GetComponent<PlayerStats>();
+        Assert.True(stats.curHealth < 100);
+        World.Player.transform.position += new Vector3(0, 0, -0.5f);
         mage.creepCurHP = 0;
-        World.Run(1);
+        var health = stats.curHealth;
+        Assert.DoesNotContain("Chase", Watch(mage.GetComponentInChildren<Animator>(), 0.5f));
+        Assert.Equal(health, stats.curHealth);
+        World.Run(0.5f);
         Assert.True(mage == null);
         Assert.NotNull(spot.GetComponentInChildren<AnimatorMage>());
+    }
+
+    [Fact]
+    public void IdleMageAndPatrollingSheep_PickEachOfTheirPatrolPoints()
+    {
+        World.Game();
+        World.Stand(new Vector3(300, 0, 280));
+        var mage = World.Put(Assets.Mage, new Vector3(300, 0, 300)).GetComponentInChildren<Animator>();
+        var sheep = World.Put(Assets.Sheep, new Vector3(310, 0, 300)).GetComponentInChildren<Animator>();
+        World.Run(0.1f);
+        var mageDests = new HashSet<Vector3>();
+        var sheepDests = new HashSet<Vector3>();
+        for (int i = 0; i < 30; i++)
+        {
+            mage.GetBehaviour<IdleMageScript>().OnStateUpdate(mage, default, 0);
+            mage.GetBehaviour<IdleMageScript>().OnStateExit(mage, default, 0);
+            mageDests.Add(mage.GetBehaviour<PatrolMageScript>()._dest);
+            sheep.GetBehaviour<PatrolSheepScript>().OnStateEnter(sheep, default, 0);
+            sheep.GetBehaviour<PatrolSheepScript>().OnStateUpdate(sheep, default, 0);
+            sheepDests.Add(sheep.GetComponentInParent<NavMeshAgent>().destination);
+        }
+        Assert.Equal((3, 3), (mageDests.Count, sheepDests.Count));
     }
 
     [Fact]

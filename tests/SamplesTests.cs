@@ -77,9 +77,25 @@ public class SamplesTests
         World.Run(1.5f);
         Assert.Equal(AINAVMESH.AIStat.attack, sheep._aiStat);
         Assert.Equal("SheepAttack", source.clip.name);
+        World.Run(1);
+        Assert.Equal("SheepAttack", source.clip.name);
         sheep.GetComponent<DamageType>().creepCurHP = 0;
         World.Run(0.1f);
         Assert.Equal(AINAVMESH.AIStat.death, sheep._aiStat);
+    }
+
+    [Fact]
+    public void OlderSheep_AttackedBeforeItsIdleEnded_StillPatrolsAfterItsNextIdle()
+    {
+        World.Samples();
+        var sheep = World.Get<AINAVMESH>("OldSheep");
+        World.Run(0.5f);
+        World.Player.transform.position = sheep.transform.position + Vector3.right;
+        World.Run(1);
+        Assert.Equal(AINAVMESH.AIStat.attack, sheep._aiStat);
+        World.Player.transform.position = new Vector3(-60, 0, 0);
+        World.Run(1.2f);
+        Assert.Equal(AINAVMESH.AIStat.patrol, sheep._aiStat);
     }
 
     [Fact]

@@ -122,7 +122,7 @@ public class WorldTests
         World.Run(10);
         Assert.False(MySingletonClass.Instance.isNight);
         Assert.False(beacon.enabled);
-        Assert.Equal(2, warrior.reactionDistance);
+        Assert.Equal(6, warrior.reactionDistance);
         Assert.Equal("1", World.Get<UnityEngine.UI.Text>("DayText").text);
     }
 

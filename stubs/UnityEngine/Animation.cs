@@ -141,6 +141,8 @@ namespace UnityEngine
         public bool SetDestination(Vector3 position) { target = position; hasPath = true; return true; }
         public void Stop() => isStopped = true;
         public void Resume() => isStopped = false;
+        /// <summary>Paths are straight lines, computed at once.</summary>
+        public bool pathPending => false;
         public float remainingDistance => hasPath ? Flat(target - transform.position).magnitude : 0f;
         static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0, v.z);
 
