@@ -26,6 +26,7 @@ public class SheepAttackScript : StateMachineBehaviour {
         if (creepCurHP <= 0)
 			{
 				_animator.SetInteger("state",5);
+				return;
 			}
 			if (distanceToTarget > attackDistance)
 			{

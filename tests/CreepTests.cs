@@ -112,9 +112,14 @@ public class CreepTests
         sheep.transform.position = new Vector3(300, 0, 299.5f);
         var states = Watch(animator, 2);
         Assert.Contains("Attack", states);
-        Assert.True(World.Player.GetComponent<PlayerStats>().curHealth < 100);
+        var stats = World.Player.GetComponent<PlayerStats>();
+        Assert.True(stats.curHealth < 100);
+        World.Player.transform.position = sheep.transform.position + new Vector3(0, 0, -2);
         sheep.creepCurHP = 0;
-        World.Run(1);
+        var health = stats.curHealth;
+        Assert.DoesNotContain("Chase", Watch(animator, 0.5f));
+        Assert.Equal(health, stats.curHealth);
+        World.Run(0.5f);
         Assert.True(sheep == null);
         Assert.Single(Host.SceneObjects, g => g.name == "Meat(Clone)");
         Assert.NotNull(spot.GetComponentInChildren<AnimatorSheep>());
