@@ -79,7 +79,7 @@ public class PlaceItem : MonoBehaviour
 
                     RaycastHit[] hits1 = Physics.SphereCastAll(emptyGO.transform.position, 20f / 44, -Vector3.up);
                     // -100 is the starting floor height; a hit lower than the best found so far
-                    // ends the scan.
+                    // is skipped, as the hits come in no set order.
                     tempPos = -100;
                     if (isDebug)
                     {
@@ -93,7 +93,7 @@ public class PlaceItem : MonoBehaviour
                         }
                         if (tempPos > hits1[j].point.y)
                         {
-                            break;
+                            continue;
                         }
                         if (!hits1[j].collider.isTrigger)
                             if (hits1[j].collider != placingItem.transform.GetChild(0).GetComponent<Collider>())
@@ -103,8 +103,7 @@ public class PlaceItem : MonoBehaviour
                                     Debug.LogWarning(hits1[j].collider + " Place " + j);
                                 }
                                 tempPos = hits1[j].point.y;
-                                // The item ends on the last solid hit that was not below an
-                                // earlier one.
+                                // The item ends on the highest solid hit.
                                 placingItem.transform.position = hits1[j].point;
                             }
                     }

@@ -66,6 +66,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
                 // Set before equipWeapon so the restored weapon is not taken out of the inventory
                 // a second time.
                 isLoadFromSaveWeapon = true;
+                referenceDB.tempWeapon = new ContentOfInventory { durability = PlayerPrefs.GetInt("EquipedWeaponDurability", 300) };
                 equipWeapon(PlayerPrefs.GetInt("EquipedWeapon"));
                 isLoadFromSaveWeapon = false;
             }else{
@@ -97,6 +98,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
     public void saveEquipedObjects(){
         if(weaponEquiped){
             PlayerPrefs.SetInt("EquipedWeapon",equipedWeaponId);
+            PlayerPrefs.SetInt("EquipedWeaponDurability",weaponEquiped.GetComponent<DB_Item>().durability);
         }else PlayerPrefs.DeleteKey("EquipedWeapon");
 
         if(torchEquiped){
@@ -143,7 +145,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
                         
                         //включаем шкалу прочности
                         weaponEquiped.GetComponent<DB_Item>().durability = referenceDB.tempWeapon.durability;
-                        // Durability comes from tempWeapon on the load path too. For example, 150
+                        // On the load path tempWeapon holds the saved durability. For example, 150
                         // gives a half-filled bar, and values over 300 show a full bar.
                         weaponDurability.fillAmount = (float)weaponEquiped.GetComponent<DB_Item>().durability / 300;
                         weaponDurability.color = Color.white;
@@ -210,7 +212,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
 					case DB_Item.TypeOfDamage.creep:
 						playerAttackScript.treeDamage -= weaponEquiped.GetComponent<DB_Item> ().damageScores / 2;
 						playerAttackScript.creepDamage -= weaponEquiped.GetComponent<DB_Item> ().damageScores;
-						playerAttackScript.rockDamage -= weaponEquiped.GetComponent<DB_Item> ().damageScores;
+						playerAttackScript.rockDamage -= weaponEquiped.GetComponent<DB_Item> ().damageScores / 2;
 						break;
 					}
 				} else {
@@ -228,7 +230,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
 					case DB_Item.TypeOfDamage.creep:
 						playerAttackScript.treeDamage += weaponEquiped.GetComponent<DB_Item> ().damageScores / 2;
 						playerAttackScript.creepDamage += weaponEquiped.GetComponent<DB_Item> ().damageScores;
-						playerAttackScript.rockDamage += weaponEquiped.GetComponent<DB_Item> ().damageScores;
+						playerAttackScript.rockDamage += weaponEquiped.GetComponent<DB_Item> ().damageScores / 2;
 						break;
 					}
 				}
@@ -274,6 +276,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
         changeDamage(weaponEquiped, false);//удаляю доп урон
         weaponSlotImage.color = Color.white / 256;//для визуализации экипировки в инвентаре
         buttonAttackImage.color = Color.white / 256;//для визуализации экипировки в диалоге
+        weaponDurability.color = Color.white / 256;
 
         Destroy(weaponEquiped.gameObject);
         weaponEquiped = null;
@@ -404,7 +407,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
         isTorchEquiped = false;
         torchSlotImage = torchSlotButton.transform.GetChild(2).GetComponent<Image>();
 
-        weaponDurability.color = Color.white / 256;
+        torchDurability.color = Color.white / 256;
         torchSlotImage.color = Color.white / 256;
       
         GetComponent<InventoryDB>().addItem(new ContentOfInventory

@@ -178,15 +178,15 @@ public class QuestSystem : MonoBehaviour
 		switch (obj.tag){
 			case ("LabyrintKeeper") :
 			
-				// This path always uses the Russian arrays, whatever lang is. Taking the staff
-				// restarts the keeper text from its first line.
-				if(!isStaffTaken)  {tempMessage = dialog2RUS;}
-				else{keeperDialogCounter=0; tempMessage = dialog3RUS;}
+				// The text follows lang. Taking the staff restarts the keeper text from its first
+				// line.
+				if(!isStaffTaken)  {tempMessage = AllMessages[lang][1];}
+				else{keeperDialogCounter=0; tempMessage = AllMessages[lang][2];}
 				// The index is bounds-checked, so a finished dialogue leaves the text unchanged.
 				if(keeperDialogCounter<tempMessage.Length){dialogText.text = tempMessage[keeperDialogCounter];}
 				break;
 			case ("StartNPC") :
-				tempMessage = dialog1RUS;
+				tempMessage = AllMessages[lang][0];
 				if(startNPCDialogCounter<tempMessage.Length){dialogText.text = tempMessage[startNPCDialogCounter];}
 				break;
 		}
@@ -207,7 +207,7 @@ public class QuestSystem : MonoBehaviour
 			// Shows the next ghost line. Once all are shown, it closes the dialogue and hands over
 			// the axe once.
 			case 0: // start dialog of NPC, after last, when startNPCDialogCounter = last message index
-				tempMessage = dialog1RUS;
+				tempMessage = AllMessages[lang][0];
 				if (startNPCDialogCounter < tempMessage.Length) {
 					dialogText.text = tempMessage [startNPCDialogCounter]; //Update message
 					startNPCDialogCounter++; //Increment count of passed messages

@@ -34,6 +34,6 @@ public class RotateItem : MonoBehaviour {
 	void Update () 
 	{
 		if (_dbItem._typeObjectInventory == DB_Item.TypeObjectInventory.outside)
-			transform.Rotate(axis,speed * Time.deltaTime);
+			transform.Rotate(axis,speed * Time.deltaTime, Space.World);
 	}
 }

@@ -58,9 +58,10 @@ public class SystemPlaceItemBark : MonoBehaviour {
             for (int i = 0; i < ray.Length; i++) {
                 Debug.LogWarning(ray [i].collider + " i= " + i);
                 // tempPos holds the highest point accepted so far, so the item ends up on the top
-                // non-trigger surface and never on its own first child's collider.
+                // non-trigger surface and never on its own first child's collider; the hits come in
+                // no set order, so a lower one is skipped.
                 if (tempPos > ray [i].point.y) {
-                    break;
+                    continue;
                 }
                 if (!ray [i].collider.isTrigger) {
 

@@ -89,7 +89,7 @@ public class EquipmentTests
     public void Restart_RestoresTheEquippedWeaponAndTorch_ThenEquipsFromTheInventoryAgain_AndForgetsWhatWasTakenOff()
     {
         World.Game();
-        Inventory.addItem(new ContentOfInventory { id = 1, name = "Axe", count = 1 });
+        Inventory.addItem(new ContentOfInventory { id = 1, name = "Axe", count = 1, durability = 120 });
         Inventory.addItem(new ContentOfInventory { id = 4, name = "Torch", count = 1 });
         Choose("Axe");
         Choose("Torch");
@@ -97,7 +97,7 @@ public class EquipmentTests
         World.Game(keepData: true);
         World.Run(0.1f);
         Assert.Equal("Axe", Equip.weaponEquiped.GetComponent<DB_Item>().nameRes);
-        Assert.Equal(300, Equip.weaponEquiped.GetComponent<DB_Item>().durability);
+        Assert.Equal(120, Equip.weaponEquiped.GetComponent<DB_Item>().durability);
         Assert.NotNull(Equip.torchEquiped);
         Assert.Equal(14, Attack.treeDamage);
         Equip.unEquipWeapon();

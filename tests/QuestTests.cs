@@ -52,8 +52,15 @@ public class QuestTests
     }
 
     [Fact]
-    public void Dialogue_IsRussianWhenTheSystemLanguageIs()
+    public void Dialogue_IsEnglishOnEveryPathForAnotherLanguage_AndRussianWhenTheSystemLanguageIs()
     {
+        World.Game();
+        var text = World.Get<UnityEngine.UI.Text>("DialogText");
+        Quest.StartDialog(World.Find("LabyrintKeeper"));
+        Assert.Equal("The Keeper: Halt, who goes there?!", text.text);
+        Quest.idNPC = 0;
+        Quest.FinishDialog();
+        Assert.Equal("The Ghost: Get out of here! I live here.", text.text);
         var lang = Environment.GetEnvironmentVariable("LANG");
         Environment.SetEnvironmentVariable("LANG", "ru_RU.UTF-8");
         try
