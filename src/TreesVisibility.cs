@@ -5,12 +5,14 @@ public class TreesVisibility : MonoBehaviour {
 	public NavMeshObstacle navObstacle;
 	public GameObject child;
 	public bool isPlayerNear = false;
+	Renderer childRenderer;
 	
 	// Use this for initialization
 	void Start () 
 	{	
 		child = transform.GetChild(0).gameObject;
 		navObstacle = child.GetComponent<NavMeshObstacle> ();
+		childRenderer = child.GetComponent<Renderer>();
 		if(!child.GetComponent<Renderer>().isVisible)
 			OnBecameInvisible();
 	}
@@ -19,7 +21,7 @@ public class TreesVisibility : MonoBehaviour {
 	void Update()
 	{
 		if(navObstacle != null)
-			navObstacle.enabled = child.GetComponent<Renderer>().isVisible;
+			navObstacle.enabled = childRenderer.isVisible;
 	}
 
 	void OnBecameVisible()
