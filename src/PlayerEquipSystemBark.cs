@@ -191,13 +191,8 @@ public class PlayerEquipSystemBark : MonoBehaviour
     /// </summary>
     public void changeDamage(GameObject weaponEquiped, bool isPlus)
     {
-        bool yes = true;
-        bool no = isPlus;
-        switch (yes)
-        {
-            case true:
 				//Больше - плюс, меньше - минус
-				if (!no) {
+				if (!isPlus) {
 					switch (weaponEquiped.GetComponent<DB_Item> ()._typeOfDamage) {
 					case DB_Item.TypeOfDamage.wood:
 						playerAttackScript.treeDamage -= weaponEquiped.GetComponent<DB_Item> ().damageScores;
@@ -234,9 +229,6 @@ public class PlayerEquipSystemBark : MonoBehaviour
 						break;
 					}
 				}
-                break;
-        }
-
     }
     public void unEquipWeapon()
     {
