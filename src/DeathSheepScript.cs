@@ -16,7 +16,7 @@ public class DeathSheepScript : StateMachineBehaviour {
         {
             if (dropPrefab == null)
             {
-                dropPrefab = Instantiate(_animator.GetComponentInParent<AnimatorSheep>().prefabInit) as GameObject;
+                dropPrefab = Instantiate(_animator.GetComponentInParent<AnimatorSheep>().prefabInit);
             }
 
             dropPrefab.transform.position = _animator.GetComponentInParent<AnimatorSheep>().gameObject.transform.position;

@@ -40,7 +40,7 @@ public class GenerationScript : MonoBehaviour {
 				for(int j = 0; j < _terrainSize.z; j+=radiusBorders)
 				{
 					Vector3 randomPosition = new Vector3(k, 0, j);
-					Instan = Instantiate(Borders[Random.Range(0, Borders.Length)], randomPosition, Quaternion.Euler(0, Random.Range(-20, 20), 0)) as GameObject;
+					Instan = Instantiate(Borders[Random.Range(0, Borders.Length)], randomPosition, Quaternion.Euler(0, Random.Range(-20, 20), 0));
 					Instan.transform.parent = groupBorders.transform;
 				}
 			}
@@ -50,7 +50,7 @@ public class GenerationScript : MonoBehaviour {
 				for(int j = 0; j < _terrainSize.z; j+=radiusBorders)
 				{
 					Vector3 randomPosition = new Vector3(j, 0, k);
-					Instan = Instantiate(Borders[Random.Range(0, Borders.Length)], randomPosition, Quaternion.Euler(0, Random.Range(270, 300), 0)) as GameObject;
+					Instan = Instantiate(Borders[Random.Range(0, Borders.Length)], randomPosition, Quaternion.Euler(0, Random.Range(270, 300), 0));
 					Instan.transform.parent = groupBorders.transform;
 				}
 			}
@@ -60,7 +60,7 @@ public class GenerationScript : MonoBehaviour {
 				Vector3 randomPosition = new Vector3(Random.Range(0+radiusBorders+radiusLabyrints, _terrainSize.x-radiusBorders-radiusLabyrints), 0, Random.Range(0+radiusLabyrints+radiusBorders, _terrainSize.z-radiusBorders-radiusLabyrints));
 				if(!Physics.CheckSphere(randomPosition, radiusLabyrints))
 				{
-					Instan = Instantiate(Labyrints[Random.Range(0, Labyrints.Length)], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0)) as GameObject;
+					Instan = Instantiate(Labyrints[Random.Range(0, Labyrints.Length)], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0));
 					Instan.transform.parent = groupRocksAndCaves.transform;
 				}
 			}
@@ -71,7 +71,7 @@ public class GenerationScript : MonoBehaviour {
 				Vector3 randomPosition = new Vector3(Random.Range(0+radiusBorders+radiusRocks, _terrainSize.x-radiusBorders-radiusRocks), 0, Random.Range(0+radiusRocks+radiusBorders, _terrainSize.z-radiusBorders-radiusRocks));
 				if(!Physics.CheckSphere(randomPosition, radiusRocks))
 				{
-					Instan = Instantiate(Rocks[Random.Range(0, Rocks.Length)], randomPosition, Quaternion.Euler(Random.Range(0, 30), Random.Range(0, 360), Random.Range(0, 30))) as GameObject;
+					Instan = Instantiate(Rocks[Random.Range(0, Rocks.Length)], randomPosition, Quaternion.Euler(Random.Range(0, 30), Random.Range(0, 360), Random.Range(0, 30)));
 					Instan.transform.parent = groupRocksAndCaves.transform;
 				}
 			}
@@ -81,7 +81,7 @@ public class GenerationScript : MonoBehaviour {
 				Vector3 randomPosition = new Vector3(Random.Range(0+radiusBorders+radiusCaves, _terrainSize.x-radiusBorders-radiusCaves), 0, Random.Range(0+radiusCaves+radiusBorders, _terrainSize.z-radiusBorders-radiusCaves));
 				if(!Physics.CheckSphere(randomPosition, radiusCaves))
 				{
-					Instan = Instantiate(Caves[Random.Range(0, Caves.Length)], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0)) as GameObject;
+					Instan = Instantiate(Caves[Random.Range(0, Caves.Length)], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0));
 					Instan.transform.parent = groupRocksAndCaves.transform;
 				}
 			}
@@ -93,7 +93,7 @@ public class GenerationScript : MonoBehaviour {
 				if(!Physics.CheckSphere(randomPosition, radiusSpawn))
 				{
 					
-					Instan = Instantiate(Spawns[Random.Range(0, Spawns.Length)], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0)) as GameObject;
+					Instan = Instantiate(Spawns[Random.Range(0, Spawns.Length)], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0));
 					transform.position = Instan.transform.position;
 					transform.position += Vector3.up*2;
 					Instan.transform.parent = groupBuildings.transform;
@@ -106,7 +106,7 @@ public class GenerationScript : MonoBehaviour {
 				Vector3 randomPosition = new Vector3(Random.Range(0+radiusHouses+radiusBorders, _terrainSize.x-radiusBorders-radiusHouses), 0, Random.Range(0+radiusBorders+radiusHouses, _terrainSize.z-radiusBorders-radiusHouses));
 				if(!Physics.CheckSphere(randomPosition, radiusHouses))
 				{
-					Instan = Instantiate(Houses[Random.Range(0, Houses.Length)], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0)) as GameObject;
+					Instan = Instantiate(Houses[Random.Range(0, Houses.Length)], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0));
 					Instan.transform.parent = groupBuildings.transform;
 				}
 			}
@@ -118,7 +118,7 @@ public class GenerationScript : MonoBehaviour {
 				Vector3 randomPosition = new Vector3(Random.Range(0+radiusVilages+radiusBorders, _terrainSize.x-radiusBorders-radiusVilages), 0, Random.Range(0+radiusBorders+radiusVilages, _terrainSize.z-radiusBorders-radiusVilages));
 				if(!Physics.CheckSphere(randomPosition, radiusVilages))
 				{
-					Instan = Instantiate(Vilages[Random.Range(0, Vilages.Length)], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0)) as GameObject;
+					Instan = Instantiate(Vilages[Random.Range(0, Vilages.Length)], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0));
 					Instan.transform.parent = groupBuildings.transform;
 				}
 			}
@@ -128,7 +128,7 @@ public class GenerationScript : MonoBehaviour {
 				Vector3 randomPosition = new Vector3(Random.Range(0, _terrainSize.x), 0, Random.Range(0, _terrainSize.z));
 				if(!Physics.CheckSphere(randomPosition, radiusTrees))
 				{
-					Instan = Instantiate(Trees[Random.Range(0, Trees.Length)], randomPosition, Quaternion.Euler(Random.Range(-10, 10), Random.Range(-10, 10), Random.Range(-10, 10))) as GameObject;
+					Instan = Instantiate(Trees[Random.Range(0, Trees.Length)], randomPosition, Quaternion.Euler(Random.Range(-10, 10), Random.Range(-10, 10), Random.Range(-10, 10)));
 					Instan.transform.localScale = new Vector3(1, Random.Range(0.75f, 1.5f), 1);
 					Instan.transform.parent = groupTrees.transform;
 				}
@@ -139,7 +139,7 @@ public class GenerationScript : MonoBehaviour {
 				Vector3 randomPosition = new Vector3(Random.Range(0, _terrainSize.x), 0, Random.Range(0, _terrainSize.z));
 				if(!Physics.CheckSphere(randomPosition, radiusCryslals))
 				{
-					Instan = Instantiate(Cryslals[Random.Range(0, Cryslals.Length)], randomPosition, Quaternion.Euler(Random.Range(-10, 10), Random.Range(-10, 10), Random.Range(-10, 10))) as GameObject;
+					Instan = Instantiate(Cryslals[Random.Range(0, Cryslals.Length)], randomPosition, Quaternion.Euler(Random.Range(-10, 10), Random.Range(-10, 10), Random.Range(-10, 10)));
 					Instan.transform.parent = groupTrees.transform;
 				}
 			}
@@ -149,7 +149,7 @@ public class GenerationScript : MonoBehaviour {
 				Vector3 randomPosition = new Vector3(Random.Range(0, _terrainSize.x), 0, Random.Range(0, _terrainSize.z));
 				if(!Physics.CheckSphere(randomPosition, radiusPlants))
 				{
-					Instan = Instantiate(Plants[Random.Range(0, Plants.Length)], randomPosition, Quaternion.Euler(Random.Range(-10, 10), Random.Range(-10, 10), Random.Range(-10, 10))) as GameObject;
+					Instan = Instantiate(Plants[Random.Range(0, Plants.Length)], randomPosition, Quaternion.Euler(Random.Range(-10, 10), Random.Range(-10, 10), Random.Range(-10, 10)));
 					Instan.transform.localScale = new Vector3(1, Random.Range(0.75f, 1.5f), 1);
 					Instan.transform.parent = groupTrees.transform;
 				}

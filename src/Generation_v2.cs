@@ -82,11 +82,11 @@ public class Generation_v2 : MonoBehaviour {
 				GameObject[] tempObjects = new GameObject[listOfItemsnumbers[k]];
 				for(int j =1; j<=listOfItemsnumbers[k]; j++)
 				{
-					tempObjects[j-1] = Resources.Load("GENERATION/Prefabs/"+listOfFolders[k]+"s/"+listOfFolders[k]+j, typeof(GameObject)) as GameObject;
+					tempObjects[j-1] = Resources.Load<GameObject>("GENERATION/Prefabs/"+listOfFolders[k]+"s/"+listOfFolders[k]+j);
 					
 					if(tempObjects[j-1].GetComponent<TypeHolder>() == null)
 					{
-						TH = tempObjects[j-1].AddComponent(typeof(TypeHolder)) as TypeHolder;
+						TH = tempObjects[j-1].AddComponent<TypeHolder>();
 						TH.nameObject = listOfFolders[k];
 						TH.Serial = j;
 					}
@@ -116,7 +116,7 @@ public class Generation_v2 : MonoBehaviour {
 							Vector3 randomPosition = new Vector3(Random.Range(0+radiusBorders+listOfRadiuses[i], _terrainSize.x-radiusBorders-listOfRadiuses[i]), 0, Random.Range(0+listOfRadiuses[i]+radiusBorders, _terrainSize.z-radiusBorders-listOfRadiuses[i]));
 							if(!Physics.CheckSphere(randomPosition, listOfRadiuses[i]))
 							{
-								Instan = Instantiate(Objects[i][Random.Range(0, listOfItemsnumbers[i])], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0)) as GameObject;
+								Instan = Instantiate(Objects[i][Random.Range(0, listOfItemsnumbers[i])], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0));
 								objects.Add(Instan);
 								if(isEditor)
 								Instan.transform.parent = group.transform;
@@ -129,7 +129,7 @@ public class Generation_v2 : MonoBehaviour {
 						Vector3 randomPosition = new Vector3(Random.Range(0+radiusBorders+listOfRadiuses[i], _terrainSize.x-radiusBorders-listOfRadiuses[i]), 0, Random.Range(0+listOfRadiuses[i]+radiusBorders, _terrainSize.z-radiusBorders-listOfRadiuses[i]));
 						if(!Physics.CheckSphere(randomPosition, listOfRadiuses[i]))
 						{
-							Instan = Instantiate(Objects[i][Random.Range(0, listOfItemsnumbers[i])], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0)) as GameObject;
+							Instan = Instantiate(Objects[i][Random.Range(0, listOfItemsnumbers[i])], randomPosition, Quaternion.Euler(0, Random.Range(0, 360), 0));
 							objects.Add(Instan);
 							if(isEditor)
 								Instan.transform.parent = group.transform;
@@ -167,7 +167,7 @@ public class Generation_v2 : MonoBehaviour {
 			for(int j = 0; j < _terrainSize.z; j+=radiusBorders)
 			{
 				Vector3 randomPosition = new Vector3(k, 0, j);
-				Instan = Instantiate(Borders[Random.Range(0, Borders.Length)], randomPosition, Quaternion.Euler(0, Random.Range(-20, 20), 0)) as GameObject;
+				Instan = Instantiate(Borders[Random.Range(0, Borders.Length)], randomPosition, Quaternion.Euler(0, Random.Range(-20, 20), 0));
 				Instan.transform.parent = group.transform;
 			}
 		}
@@ -176,7 +176,7 @@ public class Generation_v2 : MonoBehaviour {
 			for(int j = 0; j < _terrainSize.z; j+=radiusBorders)
 			{
 				Vector3 randomPosition = new Vector3(j, 0, k);
-				Instan = Instantiate(Borders[Random.Range(0, Borders.Length)], randomPosition, Quaternion.Euler(0, Random.Range(270, 300), 0)) as GameObject;
+				Instan = Instantiate(Borders[Random.Range(0, Borders.Length)], randomPosition, Quaternion.Euler(0, Random.Range(270, 300), 0));
 				Instan.transform.parent = group.transform;
 			}
 		}

@@ -24,7 +24,7 @@ public class InitWeapon : MonoBehaviour {
 		if (!isItemEquiped) {
 
 			isItemEquiped=true;
-			itemEquiped = (GameObject)Instantiate (weapon, this.transform.position, this.transform.rotation);
+			itemEquiped = Instantiate (weapon, this.transform.position, this.transform.rotation);
 			// Parenting makes the spawned item follow this transform.
 			itemEquiped.transform.parent=this.transform;
 
@@ -36,7 +36,7 @@ public class InitWeapon : MonoBehaviour {
 		if (!isItemEquiped) {
 			
 			isItemEquiped=true;
-			itemEquiped = (GameObject)Instantiate (torch, this.transform.position, this.transform.rotation);
+			itemEquiped = Instantiate (torch, this.transform.position, this.transform.rotation);
 			itemEquiped.transform.parent=this.transform;
 			
 		}

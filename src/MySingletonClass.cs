@@ -11,14 +11,14 @@ public class MySingletonClass :MonoBehaviour {
 		get {
 			// Reuses an instance already in the scene before creating one.
 			if (instance == null) {
-				instance = FindObjectOfType(typeof(MySingletonClass)) as MySingletonClass;
+				instance = FindObjectOfType<MySingletonClass>();
 			}
 
 			// If none exists, one is created on a new object so that callers always get a value.
 			if (instance == null)
 			{
 				GameObject go = new GameObject("MySingletonClass");
-				instance = go.AddComponent(typeof(MySingletonClass)) as MySingletonClass;
+				instance = go.AddComponent<MySingletonClass>();
 				
 				Debug.Log("Could not locate an MySingletonClass object. MySingletonClass was Generated Automaticly.");
 			}

@@ -131,7 +131,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
             {
                 case 1:
                         Debug.Log("PlayerEquipSystemBark: топор экипирован");
-												weaponEquiped = Instantiate((Resources.Load("Items/Axe") as GameObject), weaponBox.transform.position, weaponBox.transform.rotation)as GameObject;
+												weaponEquiped = Instantiate(Resources.Load("Items/Axe") as GameObject, weaponBox.transform.position, weaponBox.transform.rotation);
                         weaponEquiped.GetComponent<DB_Item>()._typeObjectInventory = DB_Item.TypeObjectInventory.inside;//для отличия от дропа
 
 
@@ -154,7 +154,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
                     break;
                 case 15:
                         Debug.Log("PlayerEquipSystemBark: кирка экипирована");
-                        weaponEquiped = Instantiate((Resources.Load("Items/PickAxe") as GameObject), weaponBox.transform.position, weaponBox.transform.rotation) as GameObject;
+                        weaponEquiped = Instantiate(Resources.Load("Items/PickAxe") as GameObject, weaponBox.transform.position, weaponBox.transform.rotation);
                         weaponEquiped.GetComponent<DB_Item>()._typeObjectInventory = DB_Item.TypeObjectInventory.inside;//для отличия от дропа
 
 
@@ -310,9 +310,9 @@ public class PlayerEquipSystemBark : MonoBehaviour
             isTorchEquiped = true;
             Debug.Log("FROM PlayerEquipSystemBark факел экипирован");
             // Spawned with zero world rotation, not torchBox's rotation, and then parented.
-            torchEquiped = Instantiate((Resources.Load("Items/Torch") as GameObject),
-                new Vector3(torchBox.transform.position.x, torchBox.transform.position.y, torchBox.transform.position.z),
-                Quaternion.Euler(0, 0, 0)) as GameObject;
+            torchEquiped = Instantiate(Resources.Load("Items/Torch") as GameObject,
+                torchBox.transform.position,
+                Quaternion.Euler(0, 0, 0));
             torchEquiped.GetComponent<DB_Item>()._typeObjectInventory = DB_Item.TypeObjectInventory.inside;//для отличия от дропа
 
 

@@ -191,8 +191,7 @@ public class PlayerStats : MonoBehaviour {
 			// Warming scales with frame time, so it gives WarmingPerSecond per second of standing
 			// in the trigger.
 			curWarmLevel+= WarmingPerSecond * Time.deltaTime;
-			// Multiplying by 1f forces float division.
-			warmImage.fillAmount = 1f * curWarmLevel / maxWarmLevel; //1f - using float
+			warmImage.fillAmount = curWarmLevel / maxWarmLevel;
 		}
 	}
 	

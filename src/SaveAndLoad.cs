@@ -59,7 +59,7 @@ public class SaveAndLoad : MonoBehaviour
             if(objects[i] != null)
             {
                 GameObject go = objects[i];
-                TypeHolder th = (TypeHolder)go.GetComponent(typeof(TypeHolder));
+                TypeHolder th = go.GetComponent<TypeHolder>();
                 if (objToSave.ContainsKey(go.name))
                     go.name +=  go.GetInstanceID();
                 objToSave.Add(go.name,new ObjectSaver(go,th.nameObject,th.Serial));
@@ -86,7 +86,7 @@ public class SaveAndLoad : MonoBehaviour
 			GameObject go = objects[i] ;
 			if(go == null)
 				continue;
-			TypeHolder th = (TypeHolder) go.GetComponent(typeof(TypeHolder));
+			TypeHolder th = go.GetComponent<TypeHolder>();
 			if(objToSave.ContainsKey(go.name))
 				go.name += go.GetInstanceID();
 			objToSave.Add(go.name,new ObjectSaver(go,th.nameObject,th.Serial));

@@ -96,7 +96,6 @@ namespace UnityEngine
     public static class Resources
     {
         public static Object Load(string path) => Host.resources.TryGetValue(path, out var o) ? o : null;
-        public static Object Load(string path, Type type) { var o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
         public static T Load<T>(string path) where T : Object => Load(path) as T;
     }
 
