@@ -35,17 +35,15 @@ public class SavePlayerPosition : MonoBehaviour {
 		if (PlayerPrefs.HasKey("PosX"))
 		{
 
-			Vector3 temp = new Vector3(
+			CurrentPlayer.transform.position = new Vector3(
 				PlayerPrefs.GetFloat("PosX"),
 				PlayerPrefs.GetFloat("PosY"),
 				PlayerPrefs.GetFloat("PosZ")
 				);
-			Vector3 temp2 = new Vector3(
+			CurrentPlayer.transform.eulerAngles = new Vector3(
 				PlayerPrefs.GetFloat("AngX"),
 				PlayerPrefs.GetFloat("AngY"),
 				0 );
-			CurrentPlayer.transform.position = temp;
-			CurrentPlayer.transform.eulerAngles = temp2;
 			
 			GetComponent<GroundGeneration>().SetGroundPosition(CurrentPlayer.transform.position - Vector3.up *CurrentPlayer.transform.position.y);
 			GetComponent<SunController>().SetSkyPosition(CurrentPlayer.transform.position - Vector3.up * CurrentPlayer.transform.position.y);
