@@ -44,14 +44,13 @@ public class SunController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        startIntensivity = sun.intensity;
+        sunInitialIntensity = sun.intensity;
         counter = GetComponent<DayCounterScript>();
     }
 
     public Vector3 spherepos;
     public Vector3 playerpos;
     public float timer;
-    float startIntensivity;
     // Update is called once per frame
     void Update()
     {
