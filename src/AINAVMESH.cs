@@ -41,7 +41,7 @@ public class AINAVMESH : MonoBehaviour
 	
 	private Animation _animation;
 
-	private bool flag=true;
+	private bool canStartIdleTimer=true;
 
 	public AIStat _aiStat;
 
@@ -118,12 +118,12 @@ public class AINAVMESH : MonoBehaviour
 			case AIStat.idle:
 				nav.Stop ();
 				_animation.CrossFade(a_Idle.name);
-			// flag makes sure only one end-of-animation timer runs per idle period; patrol and attack
-			// set it again.
-			if (flag)
+			// canStartIdleTimer makes sure only one end-of-animation timer runs per idle period; patrol
+			// and attack set it again.
+			if (canStartIdleTimer)
 			{
 				StartCoroutine(animationEndCallBack(a_Idle.name));
-				flag = false;
+				canStartIdleTimer = false;
 			}
 				if (isAnimationEnd)
 				{
@@ -145,7 +145,7 @@ public class AINAVMESH : MonoBehaviour
 
 			case AIStat.attack:
 			isAnimationEnd = false;
-			flag = true;
+			canStartIdleTimer = true;
 				timer = Time.timeSinceLevelLoad;
 				Debug.DrawLine (target.transform.position, transform.position, Color.red);
 				nav.Stop ();
@@ -160,18 +160,18 @@ public class AINAVMESH : MonoBehaviour
 			case AIStat.patrol:
 				nav.Resume ();
 				_animation.CrossFade(a_Walk.name);
-				flag = true;
-				float tempFloat;
+				canStartIdleTimer = true;
+				float arrivalDistance;
 				if (randomRemaningDistance)
 				{
 					// The arrival threshold is drawn again every frame between 0.1 and 20.
-					tempFloat = Random.Range(0.1f, 20);
+					arrivalDistance = Random.Range(0.1f, 20);
 				}
 				else
 				{
-					tempFloat = 0.1f;
+					arrivalDistance = 0.1f;
 				}
-				if (!nav.pathPending && nav.remainingDistance<tempFloat)
+				if (!nav.pathPending && nav.remainingDistance<arrivalDistance)
 				{
 					// Dragons play the landing clip before going idle; the isAnimationEnd check
 					// reads a flag that the timer started on this same frame has not yet set.

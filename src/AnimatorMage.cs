@@ -28,7 +28,7 @@ public class AnimatorMage : MonoBehaviour
     public AudioClip patrolSound;
     public AudioClip attackSound;
     public bool isNightHunter = true;
-    private float tempDistance;
+    private float dayReactionDistance;
     private bool tempIsCanAttack;
     public bool isAltarNear;
     public bool isGameOver;
@@ -38,7 +38,7 @@ public class AnimatorMage : MonoBehaviour
     {
         // Keeps the inspector reaction distance as the daytime one, so night hunting can raise
         // the range and later restore it.
-        tempDistance = reactionDistance;
+        dayReactionDistance = reactionDistance;
         _as = GetComponent<AudioSource>();
         creepCurHP = creepMaxHP;
         _nav = GetComponent<NavMeshAgent>();
@@ -99,7 +99,7 @@ public class AnimatorMage : MonoBehaviour
             }
             else
             {
-                reactionDistance = tempDistance;
+                reactionDistance = dayReactionDistance;
             }
             // Behaviours are refilled every frame because the state machine only reads these
             // fields, and values like reactionDistance change between day and night.

@@ -49,7 +49,7 @@ public class AnimatorWarrior : MonoBehaviour
     // Use this for initialization
     void Awake () {
         // Keeps the inspector reaction distance, the daytime one restored in Update.
-        tempDistance = reactionDistance;
+        dayReactionDistance = reactionDistance;
         patrolPoints = new Vector3[3];
         _as = GetComponent<AudioSource>();
         creepHP = creepMaxHP;
@@ -94,7 +94,7 @@ public class AnimatorWarrior : MonoBehaviour
         }
     }
 
-    private float tempDistance;
+    private float dayReactionDistance;
 
     void Update () {
         isGameOver = MySingletonClass.Instance.isGameOver;
@@ -141,7 +141,7 @@ public class AnimatorWarrior : MonoBehaviour
         }
         else
         {
-            reactionDistance = tempDistance;
+            reactionDistance = dayReactionDistance;
         }
 
         // target must exist by now; if no object has tagTarget, this line throws.

@@ -59,20 +59,20 @@ public class Generation_v2 : MonoBehaviour {
 				{
 					if (listOfRadiuses[j] > listOfRadiuses[j + 1]) 
 					{
-						string temp = listOfFolders[j];
-						float temp1 = listOfRadiuses[j];
-						int temp2 = listOfItemsnumbers[j];
-						int temp3 = listOfmaxNum[j];
+						string tempFolder = listOfFolders[j];
+						float tempRadius = listOfRadiuses[j];
+						int tempItemsNumber = listOfItemsnumbers[j];
+						int tempMaxNum = listOfmaxNum[j];
 						
 						listOfRadiuses[j] = listOfRadiuses[j + 1];
 						listOfFolders[j] = listOfFolders[j + 1];
 						listOfItemsnumbers[j] = listOfItemsnumbers[j + 1];
 						listOfmaxNum[j] = listOfmaxNum[j + 1];
 						
-						listOfFolders[j + 1] = temp;
-						listOfRadiuses[j + 1] = temp1;
-						listOfItemsnumbers[j + 1] = temp2;
-						listOfmaxNum[j + 1] = temp3;
+						listOfFolders[j + 1] = tempFolder;
+						listOfRadiuses[j + 1] = tempRadius;
+						listOfItemsnumbers[j + 1] = tempItemsNumber;
+						listOfmaxNum[j + 1] = tempMaxNum;
 					}
 				}
 			}

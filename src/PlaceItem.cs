@@ -77,7 +77,7 @@ public class PlaceItem : MonoBehaviour
                         emptyGO.transform.position = hits[i].point + Vector3.up * 50;
                     }
 
-                    RaycastHit[] hits1 = Physics.SphereCastAll(emptyGO.transform.position, 20f / 44, -Vector3.up);
+                    RaycastHit[] downHits = Physics.SphereCastAll(emptyGO.transform.position, 20f / 44, -Vector3.up);
                     // -100 is the starting floor height; a hit lower than the best found so far
                     // is skipped, as the hits come in no set order.
                     tempPos = -100;
@@ -85,26 +85,26 @@ public class PlaceItem : MonoBehaviour
                     {
                         Debug.DrawRay(emptyGO.transform.position, Vector3.down * 100, Color.green);
                     }
-                    for (int j = 0; j < hits1.Length; j++)
+                    for (int j = 0; j < downHits.Length; j++)
                     {
                         if (isDebug)
                         {
-                            Debug.LogWarning(hits1[j].collider + " i= " + j);
+                            Debug.LogWarning(downHits[j].collider + " i= " + j);
                         }
-                        if (tempPos > hits1[j].point.y)
+                        if (tempPos > downHits[j].point.y)
                         {
                             continue;
                         }
-                        if (!hits1[j].collider.isTrigger)
-                            if (hits1[j].collider != placingItem.transform.GetChild(0).GetComponent<Collider>())
+                        if (!downHits[j].collider.isTrigger)
+                            if (downHits[j].collider != placingItem.transform.GetChild(0).GetComponent<Collider>())
                             {
                                 if (isDebug)
                                 {
-                                    Debug.LogWarning(hits1[j].collider + " Place " + j);
+                                    Debug.LogWarning(downHits[j].collider + " Place " + j);
                                 }
-                                tempPos = hits1[j].point.y;
+                                tempPos = downHits[j].point.y;
                                 // The item ends on the highest solid hit.
-                                placingItem.transform.position = hits1[j].point;
+                                placingItem.transform.position = downHits[j].point;
                             }
                     }
                 }

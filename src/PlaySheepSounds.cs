@@ -9,7 +9,7 @@ public class PlaySheepSounds : MonoBehaviour {
 	private AINAVMESH.AIStat _currState;
 
 	public float delay;
-	private bool flag = true;
+	private bool canPlayIdleSound = true;
 	
 	void Start () {
 		_currState = GetComponent<AINAVMESH>()._aiStat;
@@ -25,7 +25,7 @@ public class PlaySheepSounds : MonoBehaviour {
 
 			
 		}else
-		if(flag && _currState != AINAVMESH.AIStat.attack)
+		if(canPlayIdleSound && _currState != AINAVMESH.AIStat.attack)
 			{
 				StartCoroutine(playWithDelay(delay));
 				
@@ -35,10 +35,10 @@ public class PlaySheepSounds : MonoBehaviour {
 
 	IEnumerator playWithDelay(float delay)
 	{
-		flag = false;
+		canPlayIdleSound = false;
 		_as.clip = sheepIdleSound;
 		_as.Play();
 		yield return new WaitForSeconds(_as.clip.length + delay);
-		flag = true;
+		canPlayIdleSound = true;
 	}
 }

@@ -154,7 +154,7 @@ public class QuestSystem : MonoBehaviour
 	/// <summary>
 	/// Ensures the keeper counter is reset only once, when the after-staff dialogue first starts.
 	/// </summary>
-	bool zero = false;
+	bool isKeeperCounterReset = false;
 	public bool isStaffTaken = false;
 	public bool isAxeGiven = false;
 	
@@ -344,9 +344,9 @@ public class QuestSystem : MonoBehaviour
 			}else{
 				// The counter restarts at zero only the first time the after-staff dialogue is
 				// used.
-				if(!zero){
+				if(!isKeeperCounterReset){
 					keeperDialogCounter=0;
-					zero = true;
+					isKeeperCounterReset = true;
 				}
 				tempMessage = AllMessages[lang][2];
 			}

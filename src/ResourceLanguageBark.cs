@@ -22,8 +22,8 @@ public class ResourceLanguageBark : MonoBehaviour {
 	/// Swaps the Image sprite only when both sprites are set, otherwise it sets the Text. The
 	/// object needs the matching component.
 	/// </summary>
-	public void changeLanguage(listOfLanguage lol){
-		switch (lol) {
+	public void changeLanguage(listOfLanguage language){
+		switch (language) {
 			case listOfLanguage.Russian:
 			if (rusSprite != null && engSprite != null) {
                     this.GetComponent<Image>().sprite = rusSprite;

@@ -12,14 +12,14 @@ public class ShopCoreBark : MonoBehaviour
 
     public GameObject shopPanel;
     public GameObject warningDialogBox;
-    private bool flag;
+    private bool isShopOpen;
 
 	// Use this for initialization
 	void Start ()
     {
         warningDialogBox.SetActive(false);
-        flag = false;
-        shopPanel.SetActive(flag);
+        isShopOpen = false;
+        shopPanel.SetActive(isShopOpen);
         referencePlayer = GameObject.FindGameObjectWithTag("Player");
 
 	}
@@ -34,11 +34,11 @@ public class ShopCoreBark : MonoBehaviour
 
     public void showHideShopPanel()
     {
-        // The flag also locks the first-person controller while the panel is open, so the flag
-        // must match the panel. Start sets both to false.
-        flag = !flag;
-        shopPanel.SetActive(flag);
-        referencePlayer.GetComponent<UnitySampleAssets.Characters.FirstPerson.ModifyFirstPersonController>().isLock = flag;
+        // isShopOpen also locks the first-person controller while the panel is open, so it must
+        // match the panel. Start sets both to false.
+        isShopOpen = !isShopOpen;
+        shopPanel.SetActive(isShopOpen);
+        referencePlayer.GetComponent<UnitySampleAssets.Characters.FirstPerson.ModifyFirstPersonController>().isLock = isShopOpen;
 
     }
 

@@ -50,26 +50,26 @@ public class SystemPlaceItemBark : MonoBehaviour {
             placingItem.transform.position+=translation*Time.deltaTime;
             // The cast starts 100 units above the probe so surfaces higher than the item are still
             // hit; the radius works out to about 0.45.
-            RaycastHit[] ray = Physics.SphereCastAll(emptyGO.transform.position+ Vector3.up*100, 0.303030303f*3/2, -Vector3.up);
+            RaycastHit[] hits = Physics.SphereCastAll(emptyGO.transform.position+ Vector3.up*100, 0.303030303f*3/2, -Vector3.up);
                 tempPos = -100;
 
                 Debug.DrawRay(Vector3.up*5+placingItem.transform.position,Vector3.down*100);
 
-            for (int i = 0; i < ray.Length; i++) {
-                Debug.LogWarning(ray [i].collider + " i= " + i);
+            for (int i = 0; i < hits.Length; i++) {
+                Debug.LogWarning(hits [i].collider + " i= " + i);
                 // tempPos holds the highest point accepted so far, so the item ends up on the top
                 // non-trigger surface and never on its own first child's collider; the hits come in
                 // no set order, so a lower one is skipped.
-                if (tempPos > ray [i].point.y) {
+                if (tempPos > hits [i].point.y) {
                     continue;
                 }
-                if (!ray [i].collider.isTrigger) {
+                if (!hits [i].collider.isTrigger) {
 
-                    if (ray [i].collider != placingItem.transform.GetChild(0).GetComponent<Collider>()) {
-                        Debug.LogWarning(ray [i].collider + " Place " + i);
-                        tempPos = ray [i].point.y;
+                    if (hits [i].collider != placingItem.transform.GetChild(0).GetComponent<Collider>()) {
+                        Debug.LogWarning(hits [i].collider + " Place " + i);
+                        tempPos = hits [i].point.y;
 
-                        placingItem.transform.position = ray [i].point;
+                        placingItem.transform.position = hits [i].point;
                     }
                 }
             }

@@ -5,20 +5,20 @@ public class blurController : MonoBehaviour {
 
     public UnityEngine.UI.Image blurImage;
     Material material;
-    float f;
+    float blurSize;
     void Awake()
     {
 
         material = blurImage.material;
         material.SetFloat("_blurSizeXY", 20);
-        f = material.GetFloat("_blurSizeXY");
+        blurSize = material.GetFloat("_blurSizeXY");
 
     }
     void Update () {
-	    if(f>0.1f )
+	    if(blurSize>0.1f )
         {
-            f -= Time.deltaTime * 8;
-            material.SetFloat("_blurSizeXY", f);
+            blurSize -= Time.deltaTime * 8;
+            material.SetFloat("_blurSizeXY", blurSize);
         }else
         {
             blurImage.gameObject.SetActive(false);
