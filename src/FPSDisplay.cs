@@ -52,7 +52,7 @@ public class FPSDisplay : MonoBehaviour
         style.alignment = TextAnchor.UpperLeft;
         // Integer maths gives 4% of screen height. On a 1080-pixel screen the font is 43 pixels.
         style.fontSize = h * 2 / 50;
-        style.normal.textColor = new Color(1f, 1f, 1f, 1f);
+        style.normal.textColor = Color.white;
         GUI.Label(rect, label, style);
     }
 

@@ -312,7 +312,7 @@ public class PlayerEquipSystemBark : MonoBehaviour
             // Spawned with zero world rotation, not torchBox's rotation, and then parented.
             torchEquiped = Instantiate(Resources.Load("Items/Torch") as GameObject,
                 torchBox.transform.position,
-                Quaternion.Euler(0, 0, 0));
+                Quaternion.identity);
             torchEquiped.GetComponent<DB_Item>()._typeObjectInventory = DB_Item.TypeObjectInventory.inside;//для отличия от дропа
 
 
